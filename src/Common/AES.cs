@@ -429,6 +429,25 @@ namespace Common
             return 0;
         }
 
+        /// <summary>
+        /// ECB over the first length bytes of input, one 16-byte block at a time. length must be a
+        /// multiple of 16.
+        /// </summary>
+        public int aes_crypt_ecb_buf(ref aes_context ctx, int mode, uint length, ref byte[] input, ref byte[] output)
+        {
+            if (length % 16 != 0)
+                return (-34);
+            byte[] block = new byte[16];
+            byte[] result = new byte[16];
+            for (int j = 0; j < length; j += 16)
+            {
+                Array.Copy(input, j, block, 0, 16);
+                aes_crypt_ecb(ref ctx, mode, ref block, ref result);
+                Array.Copy(result, 0, output, j, 16);
+            }
+            return 0;
+        }
+
         public int aes_crypt_cbc( ref aes_context ctx,
                                int mode,
                                uint length,

@@ -388,6 +388,7 @@ namespace NS_Config
                 mySystemConfig.PageEraseEn = new bool[mySystemConfig.MCUNumber];
                 mySystemConfig.ChipLockEn = new bool[mySystemConfig.MCUNumber];
                 mySystemConfig.PowerEn = new bool[mySystemConfig.MCUNumber];
+                mySystemConfig.PowerMod = new UInt32[mySystemConfig.MCUNumber];
                 mySystemConfig.ResetEn = new bool[mySystemConfig.MCUNumber];
                 mySystemConfig.SerialNumberEn = new bool[mySystemConfig.MCUNumber];
                 mySystemConfig.WriteLockPageNum = new UInt16[mySystemConfig.MCUNumber];
@@ -457,6 +458,8 @@ namespace NS_Config
                     mySystemConfig.ChipLockEn[i] = Convert.ToBoolean(myNode.InnerText);
                     myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/PowerEn");
                     mySystemConfig.PowerEn[i] = Convert.ToBoolean(myNode.InnerText);
+                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/PowerMod");
+                    mySystemConfig.PowerMod[i] = Convert.ToUInt32(myNode.InnerText, 10);
                     myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/ResetEn");
                     mySystemConfig.ResetEn[i] = Convert.ToBoolean(myNode.InnerText);
                     myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/SerialNumberEn");

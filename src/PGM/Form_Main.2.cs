@@ -6,7 +6,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using NS_Config;
-using NS_HexFileProcess;
 using System.Xml.Linq;
 using System.Drawing.Drawing2D;
 using PGM;

@@ -240,10 +240,10 @@ namespace PGM {
             if (hexstate == 1) { Alert(dis.FileFormatError); TextBox_TargetHexFile.Focus(); return; }
 
             if (TextBox_PartNo.Text != String.Empty) {
-                if (Form_Main.mcu_security_flash_ignore_dictionary.ContainsKey(TextBox_PartNo.Text))
+                if (this.mcu_security_flash_ignore_dictionary.ContainsKey(TextBox_PartNo.Text))
                 {
                     List<byte> BinData9 = new List<byte>(TargetHexData);
-                    file_processer.RemoveData(segsInfo, BinData9, Form_Main.mcu_security_flash_ignore_dictionary[TextBox_PartNo.Text]);
+                    file_processer.RemoveData(segsInfo, BinData9, this.mcu_security_flash_ignore_dictionary[TextBox_PartNo.Text]);
                     TargetHexData = BinData9.ToArray();
                 }
             }

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Management;
-using Hex_Srec_process;
+using Hex_Srec_process_N;
 using System.Text.RegularExpressions;
 using System.IO;
 

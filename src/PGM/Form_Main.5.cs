@@ -4,9 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using Hex_Srec_process;
+using Hex_Srec_process_N;
 using PGM.Properties;
-using PGM.TELVITO_Programmer;
 
 namespace PGM
 {

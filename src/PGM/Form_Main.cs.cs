@@ -8,8 +8,8 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Security.AccessControl;
 
-using NDef;
 using TargetFile_SegProcess;
+using CPUCfg_Param;
 
 namespace PGM
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Globalization;
-using Hex_Srec_process;
+using Hex_Srec_process_N;
 
 /*数据文件格式处理
  * 解码 IntelHex、Motorola S-Record 数据文件(ref byte[] dataArray)
@@ -12,6 +12,16 @@ using Hex_Srec_process;
 /* 记载数据段的起始，长度，及flash 地址信息 */
 namespace TargetFile_SegProcess
 {
+    /// <summary>
+    /// Write alignment of a part's flash: segments are padded to this many bytes.
+    /// </summary>
+    public enum E_WriteALignType
+    {
+        E_ALIGN_1_BYTE,
+        E_ALIGN_4_BYTES,
+        E_ALIGN_16_BYTES,
+    }
+
     /// <summary>
     /// Parallel lists: entry i of flashAddr, Offset, Len and CheckSum describe one segment, and
     /// Offset is where its bytes start in the joined data.
