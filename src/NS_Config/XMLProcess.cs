@@ -321,6 +321,19 @@ namespace NS_Config
                 myDisplayText.Error_FileNameLength = myNode.InnerText;
                 myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/Error_InvalidNumber");
                 myDisplayText.Error_InvalidNumber = myNode.InnerText;
+                // The remaining texts stand under their property names in the same subtrees.
+                string[][] moreTexts = {
+                    new string[] { "Text", "TargetBinFile", "TargetDataFile", "OptionByte", "Beep", "Screen", "RDLV1", "RDLV2", "RDLV3", "WPLV", "OTPProg", "LowSpeed", "CFGName", "RDLV1Keys", "FileStartAddr", "Start", "OTPLock", "OTPLockArea", "PCROP", "IICMode", "UARTMode", "UARTDuplex", "UARTHalfDuplex" },
+                    new string[] { "WarningInformation", "Hint_ClrFile", "Hint_CopyFile", "Hint_Disorder", "Hint_OtpRange", "Hint_WPVal" },
+                    new string[] { "ErrorInformation", "Error_DISOrderErr", "Error_KeyErr", "Error_NoDevice", "XtalOutofRange" } };
+                foreach (string[] group in moreTexts)
+                {
+                    for (int i = 1; i < group.Length; i++)
+                    {
+                        myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/" + group[0] + "/" + group[i]);
+                        typeof(DisplayText).GetProperty(group[i]).SetValue(myDisplayText, myNode.InnerText, null);
+                    }
+                }
                 return 0;
             }
             catch

@@ -335,8 +335,15 @@ namespace TargetFile_SegProcess
         /// Decode Intel HEX format file (*.hex)
         /// </summary>
         /// <param name="filename">file path</param>
-        /// <returns>0 on success</returns>
+        /// <returns>0 on success, 1 on content in another format</returns>
         public int IntelHexFormatDecode(string filename, ref byte[] dataArray, SegsInfo info)
+        {
+            // Content that is not Intel records throws while it is read: that is a format error.
+            try { return IntelDecode(filename, ref dataArray, info); }
+            catch (Exception) { fs?.Close(); return 1; }
+        }
+
+        int IntelDecode(string filename, ref byte[] dataArray, SegsInfo info)
         {
             UInt32 ExtendedLinearAddress = 0;
             UInt32 ExtendedSegmentAddress = 0;
@@ -425,8 +432,15 @@ namespace TargetFile_SegProcess
         /// Decode Motorola HEX format file (*.mot)
         /// </summary>
         /// <param name="filename">file path</param>
-        /// <returns>0 on success</returns>
+        /// <returns>0 on success, 1 on content in another format</returns>
         public int MotorolaHexFormatDecode(string filename, ref byte[] dataArray, SegsInfo info)
+        {
+            // Content that is not Motorola records throws while it is read: that is a format error.
+            try { return MotorolaDecode(filename, ref dataArray, info); }
+            catch (Exception) { fs?.Close(); return 1; }
+        }
+
+        int MotorolaDecode(string filename, ref byte[] dataArray, SegsInfo info)
         {
             UInt32 PreviousAddress = 0;
             UInt32 LoadOffset = 0;
