@@ -37,11 +37,11 @@ namespace ConfigTool
         {
             if (small)
             {
-                return @"\smallbtn_" + index.ToString("00") + ".png";
+                return "/smallbtn_" + index.ToString("00") + ".png";
             }
             else
             {
-                return @"\largebtn_" + index.ToString("00") + ".png";
+                return "/largebtn_" + index.ToString("00") + ".png";
             }
         }
 
@@ -135,13 +135,13 @@ namespace ConfigTool
                 // and 5% of the height, and spans 79% of the width and 87% of the height.
                 g.DrawString(displayString, fontToUse, Brushes.Black, new RectangleF(bmp.Width*0.1f, bmp.Height* 0.05f, bmp.Width * 0.79f, bmp.Height*0.87f), centerStringFormat);
             }
-            bmp.Save(outputPath + @"\sprite_" + index.ToString("00") + ".png", ImageFormat.Png);
+            bmp.Save(outputPath + "/sprite_" + index.ToString("00") + ".png", ImageFormat.Png);
             bmp.Dispose();
         }
 
         private static void GenerateSprite(string outputPath, Bitmap src, int index)
         {
-            src.Save(outputPath + @"\sprite_" + index.ToString("00") + ".png", ImageFormat.Png);
+            src.Save(outputPath + "/sprite_" + index.ToString("00") + ".png", ImageFormat.Png);
         }
 
         private static void CopyKey(string outputPath, Bitmap src, int index, bool small)
@@ -189,8 +189,8 @@ namespace ConfigTool
 
             Bitmap baseOut = new Bitmap(img_blankicon, baseImgWidth, baseImgHeight);
 
-            float leftAspectRatio = ((float)leftImg.Width) / ((float)leftImg.Height);
-            float rightAspectRatio= ((float)rightImg.Width) / ((float)rightImg.Height);
+            float leftAspectRatio = ((float)leftImg.Height) / ((float)leftImg.Width);
+            float rightAspectRatio= ((float)rightImg.Height) / ((float)rightImg.Width);
             
             float leftAlpha = 0.0f;
             float rightAlpha = 0.0f;
@@ -240,9 +240,9 @@ namespace ConfigTool
             Graphics outgraph = Graphics.FromImage(baseOut);
             try
             {
-                // Each image is drawn 128 wide and 128*aspect tall. The y offset is (1-aspect)*64,
-                // which centres the image vertically only when aspect is 0.5. For example, a 2:1
-                // image gets y=-64 and height 256.
+                // Each image is drawn 128 wide and 128*aspect tall (aspect is height/width), at
+                // y=(1-aspect)*64, which centres it vertically. For example, a 2:1 image gets y=32
+                // and height 64.
                 RectangleF leftImgRect = new RectangleF(0.0f, ((1.0f-leftAspectRatio)*(float)(baseImgHeight/2)), baseImgWidth/2, (baseImgWidth/2) * leftAspectRatio);
                 RectangleF rightImgRect = new RectangleF((float)baseImgWidth/2.0f, ((1.0f-rightAspectRatio)*(float)(baseImgHeight/2)), baseImgWidth/2, (baseImgWidth/2) * rightAspectRatio);
 
@@ -276,7 +276,7 @@ namespace ConfigTool
                     baseOut.SetPixel(j + (baseImgWidth / 2), i, Color.FromArgb((byte)((float)nextCol.A * rightAlpha), nextCol));
                 }
             }
-            baseOut.Save(outputPath + @"\sprite_" + outIndex.ToString("00") + ".png", ImageFormat.Png);
+            baseOut.Save(outputPath + "/sprite_" + outIndex.ToString("00") + ".png", ImageFormat.Png);
             baseOut.Dispose();
         }
 
@@ -309,52 +309,52 @@ namespace ConfigTool
                     displayFontCloudText_Multi = new Font(FontFamily.GenericSansSerif, 18, FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel);
 
                 if (templateSmall == null)
-                    templateSmall = new Bitmap(@"data\key_templates\keyicon_template_small.png");
+                    templateSmall = new Bitmap("data/key_templates/keyicon_template_small.png");
 
                 if (templateSmallXW == null)
-                    templateSmallXW = new Bitmap(@"data\key_templates\keyicon_template_small_XW.png");
+                    templateSmallXW = new Bitmap("data/key_templates/keyicon_template_small_XW.png");
 
                 if (templateLarge == null)
-                    templateLarge = new Bitmap(@"data\key_templates\keyicon_template_large.png");
+                    templateLarge = new Bitmap("data/key_templates/keyicon_template_large.png");
 
                 if (templateLargeXW == null)
-                    templateLargeXW = new Bitmap(@"data\key_templates\keyicon_template_large_XW.png");
+                    templateLargeXW = new Bitmap("data/key_templates/keyicon_template_large_XW.png");
 
                 if (imgArrowkeysSmall == null)
-                    imgArrowkeysSmall = new Bitmap(@"data\key_templates\arrowkeys_small.png");
+                    imgArrowkeysSmall = new Bitmap("data/key_templates/arrowkeys_small.png");
 
                 if (imgArrowkeysLarge == null)
-                    imgArrowkeysLarge = new Bitmap(@"data\key_templates\arrowkeys_large.png");
+                    imgArrowkeysLarge = new Bitmap("data/key_templates/arrowkeys_large.png");
 
                 if (imgMouseSmall == null)
-                    imgMouseSmall = new Bitmap(@"data\key_templates\mouse_small.png");
+                    imgMouseSmall = new Bitmap("data/key_templates/mouse_small.png");
 
                 if (imgMouseLarge == null)
-                    imgMouseLarge = new Bitmap(@"data\key_templates\mouse_large.png");
+                    imgMouseLarge = new Bitmap("data/key_templates/mouse_large.png");
 
                 if (imgMouseSmallL == null)
-                    imgMouseSmallL = new Bitmap(@"data\key_templates\mouse_small_L.png");
+                    imgMouseSmallL = new Bitmap("data/key_templates/mouse_small_L.png");
 
                 if (imgMouseSmallM == null)
-                    imgMouseSmallM = new Bitmap(@"data\key_templates\mouse_small_M.png");
+                    imgMouseSmallM = new Bitmap("data/key_templates/mouse_small_M.png");
 
                 if (imgMouseSmallR == null)
-                    imgMouseSmallR = new Bitmap(@"data\key_templates\mouse_small_R.png");
+                    imgMouseSmallR = new Bitmap("data/key_templates/mouse_small_R.png");
 
                 if (imgMouseLargeL == null)
-                    imgMouseLargeL = new Bitmap(@"data\key_templates\mouse_large_L.png");
+                    imgMouseLargeL = new Bitmap("data/key_templates/mouse_large_L.png");
 
                 if (imgMouseLargeM == null)
-                    imgMouseLargeM = new Bitmap(@"data\key_templates\mouse_large_M.png");
+                    imgMouseLargeM = new Bitmap("data/key_templates/mouse_large_M.png");
 
                 if (imgMouseLargeR == null)
-                    imgMouseLargeR = new Bitmap(@"data\key_templates\mouse_large_R.png");
+                    imgMouseLargeR = new Bitmap("data/key_templates/mouse_large_R.png");
 
                 if (img_blankicon == null)
-                    img_blankicon = new Bitmap(@"data\key_templates\blankicon.png");
+                    img_blankicon = new Bitmap("data/key_templates/blankicon.png");
 
                 if (imgSprite_textcloud == null)
-                    imgSprite_textcloud = new Bitmap(@"data\key_templates\sprite_textcloud.png");
+                    imgSprite_textcloud = new Bitmap("data/key_templates/sprite_textcloud.png");
 
                 centerStringFormat = new StringFormat();
                 centerStringFormat.Alignment = StringAlignment.Center;
@@ -400,10 +400,10 @@ namespace ConfigTool
             CopyKey(outputPath, imgArrowkeysLarge, 24, false);
             
             // Generate quad sprite versions of the a, b, x, y buttons
-            CopyButFixToSquareScale(outputPath + GenerateFilename(12, false), outputPath + @"\sprite_" + 0.ToString("00") + ".png");
-            CopyButFixToSquareScale(outputPath + GenerateFilename(13, false), outputPath + @"\sprite_" + 1.ToString("00") + ".png");
-            CopyButFixToSquareScale(outputPath + GenerateFilename(14, false), outputPath + @"\sprite_" + 2.ToString("00") + ".png");
-            CopyButFixToSquareScale(outputPath + GenerateFilename(15, false), outputPath + @"\sprite_" + 3.ToString("00") + ".png");
+            CopyButFixToSquareScale(outputPath + GenerateFilename(12, false), outputPath + "/sprite_" + 0.ToString("00") + ".png");
+            CopyButFixToSquareScale(outputPath + GenerateFilename(13, false), outputPath + "/sprite_" + 1.ToString("00") + ".png");
+            CopyButFixToSquareScale(outputPath + GenerateFilename(14, false), outputPath + "/sprite_" + 2.ToString("00") + ".png");
+            CopyButFixToSquareScale(outputPath + GenerateFilename(15, false), outputPath + "/sprite_" + 3.ToString("00") + ".png");
 
             // Generate a-b-x-y button 'press key text' sprites.
             GenerateTextCloud(outputPath, 4, configMap[12]);
