@@ -459,6 +459,8 @@ namespace PGM
                 }
                 FileStream Fs = new FileStream(path, FileMode.Create, FileAccess.ReadWrite);
                 StreamWriter sw = new StreamWriter(Fs);
+                // The offsets Button_OK computes count two characters per line end.
+                sw.NewLine = "\r\n";
                 for (int i = 0; i < sdata.Length; i++)
                 {
                     sw.WriteLine(sdata[i]);
