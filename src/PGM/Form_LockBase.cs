@@ -91,12 +91,12 @@ namespace PGM
             {
                 boxes[i] = new CheckBox();
                 boxes[i].Name = "checkBox_" + i;
-                boxes[i].Size = new Size(46, 20);
+                boxes[i].Size = new Size(40, 20);
                 boxes[i].Text = i.ToString();
                 boxes[i].Checked = (value >> i & 1) != 0;
                 ticks.Controls.Add(boxes[i]);
             }
-            AddGroup(title, ticks, (count + 7) / 8 * 22 + 24);
+            AddGroup(title, ticks, (count + 7) / 8 * 26 + 24);
             return boxes;
         }
 

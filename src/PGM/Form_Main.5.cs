@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.IO;
 using Hex_Srec_process_N;
 using PGM.Properties;
+using PGM.TELVITO_Programmer;
 
 namespace PGM
 {

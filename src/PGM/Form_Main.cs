@@ -403,6 +403,8 @@ namespace PGM {
 
             Init_Mcu_Table();
             ViewsUpdateStatusByMCU();
+            // Mono paints the table picture over the table's labels.
+            if (Type.GetType("Mono.Runtime") != null) pictureBox1.Visible = false;
         }
         /// <summary>
         /// Returns the index of the first configured name that contains PartName, ignoring case, or

@@ -13,3 +13,8 @@ namespace PGM
         }
     }
 }
+
+namespace PGM.TELVITO_Programmer
+{
+    // Named by a using in Form_Main.5.cs; none of the code calls a type from it.
+}
