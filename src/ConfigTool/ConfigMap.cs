@@ -234,7 +234,8 @@ namespace ConfigTool
         {
             // Can't use these guys
 
-            if (val == Keys.LWin || val == Keys.RWin)
+            // Mono reports the Windows keys with no key code, as None.
+            if (val == Keys.LWin || val == Keys.RWin || val == Keys.None)
             {
                 return false;
             }

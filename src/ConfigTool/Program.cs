@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices; // DLLImport
 
@@ -65,9 +67,9 @@ namespace ConfigTool
         // This function, as part of EnsureSingleInstance handles forcing focus on an already-running instance of our application.
         static private bool EnsureSingleInstance()
         {
-            // Other copies are matched by process name only, so an unrelated program with the same
-            // executable name would also count as a running copy. The assembly title read here is
-            // not used in the comparison.
+            // Other copies are matched by process name only (under Mono, by the assembly name), so
+            // an unrelated program with the same executable name would also count as a running
+            // copy. The assembly title read here is not used in the comparison.
             Process currentProcess = Process.GetCurrentProcess();
 
             Assembly curAssembly = Assembly.GetExecutingAssembly();
@@ -81,7 +83,8 @@ namespace ConfigTool
             foreach (Process searchProc in procs)
             {
                 if (searchProc.Id != currentProcess.Id &&
-                    searchProc.ProcessName.Equals(currentProcess.ProcessName, StringComparison.Ordinal))
+                    (searchProc.ProcessName.Equals(currentProcess.ProcessName, StringComparison.Ordinal) ||
+                     MonoRunsAssembly(searchProc, currentProcess.ProcessName)))
                 {
                     // Show window before setting focus.
                     ShowWindow(searchProc.MainWindowHandle, SW_SHOWNORMAL);
@@ -91,6 +94,22 @@ namespace ConfigTool
                 }
             }
             return true;
+        }
+
+        // Under Mono every other managed program is named after the runtime ("mono-sgen"), so the
+        // assembly it runs, the first argument that is not a runtime option, is compared instead.
+        static private bool MonoRunsAssembly(Process proc, string name)
+        {
+            if (!proc.ProcessName.StartsWith("mono", StringComparison.Ordinal)) return false;
+            try
+            {
+                string assembly = File.ReadAllText("/proc/" + proc.Id + "/cmdline").Split('\0').Skip(1).FirstOrDefault(a => !a.StartsWith("-"));
+                return assembly != null && Path.GetFileName(assembly).Equals(name + ".exe", StringComparison.Ordinal);
+            }
+            catch (Exception)
+            {
+                return false; // exited meanwhile, or no /proc
+            }
         }
     }
 
