@@ -74,6 +74,7 @@ namespace Common
                 }
                 plain = output.ToArray();
             }
+            aes.Dispose();
             return plain;
         }
 
@@ -87,10 +88,12 @@ namespace Common
         {
             byte[] cipherBytes;
             var aes = new AesManaged();
-            using(new MD5CryptoServiceProvider()) 
+            using(var hash = new MD5CryptoServiceProvider()) 
             {
-                aes.Key = keybytes;
-                aes.KeySize = 128;
+                aes.KeySize = hash.HashSize;
+                aes.BlockSize = hash.HashSize;
+                aes.IV = hash.ComputeHash(Encoding.ASCII.GetBytes(_IV));
+                aes.Key = hash.ComputeHash(keybytes);
                 aes.Mode = CipherMode.CBC;
                 aes.Padding = PaddingMode.PKCS7;
             }            
@@ -103,6 +106,7 @@ namespace Common
                 }
                 cipherBytes = ms.ToArray();
             }
+            aes.Dispose();
             return cipherBytes;
         }
 
@@ -320,6 +324,7 @@ namespace Common
 	        int j = 0;
 	        aes_context cty;
 	        cty = new aes_context();
+	        ctx.rk = ctx.buf = new uint[68];
 	        uint[] RK = new uint[ctx.rk.Length];
         
 	        switch( keysize )
@@ -344,16 +349,16 @@ namespace Common
 	        {
 		        for( j = 0; j < 4; j++ )
 		        {
-                    RK[4 + j] = RT0[FSb[cty.rk[cty.nr * 4 - 4 - (ctx.nr - 1 - i) * 8 + j] & 0xFF]] ^
-                        RT1[FSb[(cty.rk[cty.nr * 4 - 4 - (ctx.nr - 1 - i) * 8 + j] >> 8) & 0xFF]] ^
-                        RT2[FSb[(cty.rk[cty.nr * 4 - 4 - (ctx.nr - 1 - i) * 8 + j] >> 16) & 0xFF]] ^
-                        RT3[FSb[(cty.rk[cty.nr * 4 - 4 - (ctx.nr - 1 - i) * 8 + j] >> 24) & 0xFF]];
+                    RK[(ctx.nr - i) * 4 + j] = RT0[FSb[cty.rk[i * 4 + j] & 0xFF]] ^
+                        RT1[FSb[(cty.rk[i * 4 + j] >> 8) & 0xFF]] ^
+                        RT2[FSb[(cty.rk[i * 4 + j] >> 16) & 0xFF]] ^
+                        RT3[FSb[(cty.rk[i * 4 + j] >> 24) & 0xFF]];
 		        }
 	        }
-            RK[4 + j] = cty.rk[4];
-            RK[4 + j + 1] = cty.rk[5];
-            RK[4 + j + 2] = cty.rk[6];
-            RK[4 + j + 3] = cty.rk[7];
+            RK[ctx.nr * 4] = cty.rk[0];
+            RK[ctx.nr * 4 + 1] = cty.rk[1];
+            RK[ctx.nr * 4 + 2] = cty.rk[2];
+            RK[ctx.nr * 4 + 3] = cty.rk[3];
 
             Array.Copy(RK, 0, ctx.rk, 0, RK.Length);
             Array.Copy(RK, 0, ctx.buf, 0, RK.Length);
@@ -472,7 +477,7 @@ namespace Common
                     Array.Copy(input, j * 16, newInput, 0, newInput.Length);
                     Array.Copy(output, j * 16, newOutput, 0, newOutput.Length);
                     aes_crypt_ecb(ref ctx, mode, ref newInput, ref newOutput);
-                    Array.Copy(newOutput, j*16, output,0, newOutput.Length);
+                    Array.Copy(newOutput, 0, output, j*16, 16);
 
 			        for( i = 0; i < 16; i++ )
                         output[i+j*16] = (byte)(output[i+j*16] ^ iv[i]);
@@ -497,7 +502,8 @@ namespace Common
                     j++;
                     length -= 16;
 		        }
-            Array.Copy(overflow, 0, output, 0, output.Length);
+            if( mode != 0 )
+                Array.Copy(overflow, 0, output, 0, output.Length);
 	        return 0;
         }
 

@@ -8,7 +8,7 @@ namespace NS_Config
     /// Reads and writes the tool's XML configuration files through paths relative to the current
     /// working directory, under the config folder. Every method reloads its file from disk, so
     /// nothing is cached between calls. Methods return 0 on success and 1 when the file cannot be
-    /// loaded or, for the getters, when parsing fails.
+    /// loaded, or when parsing (getters) or the node or the save (setters) fails.
     /// </summary>
     public class XMLProcess
     {
@@ -38,19 +38,18 @@ namespace NS_Config
             try
             {
                 XmlNode myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/HDM16L_PGM/StoryNumberValue");
-                // If the StoryNumberValue node is missing, this throws, the catch below swallows
-                // it, and the method still returns 0.
                 myNode.InnerText = Number;
                 myXmlDocument.Save("config/SystemConfig.XML");
             }
             catch
             {
+                return 1;
             }
             return 0;
         }
         /// <summary>
         /// Stores user data under MCU&lt;index&gt;/UserArea. The index must name an existing MCU
-        /// element, or the write is silently skipped.
+        /// element, or nothing is written and 1 is returned.
         /// </summary>
         public byte SaveUserArea(string Userdata,int index)
         {
@@ -68,19 +67,17 @@ namespace NS_Config
             {
                 XmlNode myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + index.ToString() + "/UserArea");
                 myNode.InnerText = Userdata;
-                // The save path differs in case from the load path. This resolves to the same file
-                // on the usual case-insensitive Windows file systems, but would create a second
-                // file on a case-sensitive one.
-                myXmlDocument.Save("config/MCU Config.XML");
+                myXmlDocument.Save("config/MCU Config.xml");
             }
             catch
             {
+                return 1;
             }
             return 0;
         }
         /// <summary>
         /// Stores a unique-ID string under MCU&lt;index&gt;/UID, with the same rules as
-        /// SaveUserArea: a bad index or a failed save is swallowed and 0 is returned.
+        /// SaveUserArea: a bad index or a failed save returns 1.
         /// </summary>
         public byte SaveUID(string Userdata, int index)
         {
@@ -98,10 +95,11 @@ namespace NS_Config
             {
                 XmlNode myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + index.ToString() + "/UID");
                 myNode.InnerText = Userdata;
-                myXmlDocument.Save("config/MCU Config.XML");
+                myXmlDocument.Save("config/MCU Config.xml");
             }
             catch
             {
+                return 1;
             }
             return 0;
         }
@@ -129,6 +127,7 @@ namespace NS_Config
             }
             catch
             {
+                return 1;
             }
             return 0;
         }

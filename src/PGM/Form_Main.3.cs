@@ -26,7 +26,7 @@ namespace PGM {
             Int32 i = 0;
             UInt32 j = 0;
             Environment.CurrentDirectory = workdir;
-            string targethexfile2 = ".\\PGMFile\\cm_pgm_universal.srec";
+            string targethexfile2 = PGMhexfile;
             string mcu_model = TextBox_PartNo.Text.ToUpper();
             UInt16 index = 0;
 
@@ -321,7 +321,7 @@ namespace PGM {
 
                     DialogResult Result = OpenFileDialog.ShowDialog();
                     if (Result == DialogResult.OK) {
-                        targethexfile2 = OpenFileDialog.FileName;
+                        PGMhexfile = OpenFileDialog.FileName;
                     }
                     if (OpenFileDialog.FilterIndex == 1) {
                         PGMhexformat = "hex";

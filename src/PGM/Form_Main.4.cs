@@ -785,7 +785,7 @@ namespace PGM
                 }
                 else if (e.KeyCode == Keys.Return)
                 {
-                    if (ListBox_MCUName.Items.Count > 0)
+                    if (ListBox_MCUName.SelectedIndex >= 0)
                     {
                         TextBox_PartNo.Text = ListBox_MCUName.Items[ListBox_MCUName.SelectedIndex].ToString();
                     }
@@ -887,7 +887,7 @@ namespace PGM
             e.DrawFocusRectangle();
             //绘制文本
             //DrawString方法有多种重载形式
-            e.Graphics.DrawString(TextBox_PartNo.Text, e.Font, new SolidBrush(e.ForeColor), e.Bounds);
+            e.Graphics.DrawString(ListBox_MCUName.Items[e.Index].ToString(), e.Font, new SolidBrush(e.ForeColor), e.Bounds);
         }
 
         private void TextBox_PartNo_TextChanged(object sender, EventArgs e)

@@ -211,6 +211,7 @@ namespace PGM {
         private string hexformat = "";
         private string hexformat2 = "";
         public string PGMhexformat = "srec";
+        private string PGMhexfile = ".\\PGMFile\\cm_pgm_universal.srec";
         private uint RecordCount = 0;
         private TargetFile_SegProcess.TargetFile_Process file_processer = new TargetFile_SegProcess.TargetFile_Process();
         private TargetFile_SegProcess.SegsInfo segsInfo = new TargetFile_SegProcess.SegsInfo();
@@ -294,7 +295,9 @@ namespace PGM {
             // Only the first matching branch applies. Disorder support wins over PCROP, PCROP over
             // the M020 OTP lock, and the plain write lock is the fallback. This runs after
             // showSupportedFunction, so these enables override the ones it set from the config
-            // table.
+            // table. The write-lock box is shown first, since only the PCROP and M020 branches
+            // hide it.
+            cb_WriteLock.Visible = true;
             if (Security_v2_Is_DisorderSupport()) {
                 btn_WriteLock.Text = dis.EncryptArea;
                 cb_WriteLock.Text = dis.EncryptDisorder;

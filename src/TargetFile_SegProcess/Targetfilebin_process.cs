@@ -582,8 +582,10 @@ namespace TargetFile_SegProcess
             // place, and segsInfo matches only that list.
             lbyData = segData;
 
-            // Count is read on every pass because segments are removed or split inside the loop;
-            // the right part of a split is checked on the next pass.
+            // Count is read on every pass because segments are removed or split inside the loop.
+            // After each change the segment now at i (what is left of it, or the one that moved
+            // into its place) is checked again against every area; the right part of a split is
+            // checked on the next pass.
             for (int i = 0; i < segsInfo.flashAddr.Count(); i++)
             {
                 for (int j = 0; j < ignor_cnt; j++)
@@ -599,25 +601,29 @@ namespace TargetFile_SegProcess
                         continue;
 
                     // With the non-overlapping case gone, these four branches cover every overlap;
-                    // each handles one area and moves on to the next segment.
+                    // each handles one area and starts segment i again.
                     if ((SegsStartAddr >= IgnorStartAddr) && (SegsEndAddr <= IgnorEndAddr)) /* 全部被忽略，删除segs */
                     {
                         seg_rm(ref segsInfo, (uint)i);
+                        i--;
                         break;
                     }
                     else if ((SegsStartAddr >= IgnorStartAddr) && (SegsEndAddr > IgnorEndAddr))    /* IgnorArea在前，Segs在后，重叠 */
                     {
                         seg_rm_left(ref segsInfo, SegsStartAddr, IgnorEndAddr, (uint)i);
+                        i--;
                         break;
                     }
                     else if ((SegsStartAddr < IgnorStartAddr) && (SegsEndAddr > IgnorEndAddr))    /* SegsStart在前，IgnorArea在中间，重叠 */
                     {
                         seg_rm_mid(ref segsInfo, IgnorStartAddr, IgnorEndAddr, (uint)i);
+                        i--;
                         break;
                     }
                     else if ((SegsStartAddr < IgnorStartAddr) && (SegsEndAddr <= IgnorEndAddr))    /* SegsStart在前，IgnorArea在后，重叠 */
                     {
                         seg_rm_right(segsInfo, IgnorStartAddr, SegsEndAddr, (uint)i);
+                        i--;
                         break;
                     }
                 }

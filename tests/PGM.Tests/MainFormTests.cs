@@ -22,7 +22,7 @@ namespace PGM.Tests
             Environment.CurrentDirectory = Path.GetDirectoryName(typeof(MainFormTests).Assembly.Location);
             File.Delete("UserData/pgm.config");
             main = new Form_Main();
-            Call("Form1_Load", null, EventArgs.Empty);
+            main.Show();
         }
 
         public void Dispose()
@@ -95,6 +95,37 @@ namespace PGM.Tests
             Assert.Empty(Get<ListBox>("ListBox_MCUName").Items);
             Call("ShowSelectedInfo");
             Assert.Equal("", Text("Label_Table_FlashValue"));
+
+            part.Text = "15xx";
+            Call("TextBox_PartNo_KeyUp", part, new KeyEventArgs(Keys.D0));
+            Get<ListBox>("ListBox_MCUName").SelectedIndex = -1;
+            Call("TextBox_PartNo_KeyUp", part, new KeyEventArgs(Keys.Return));
+            Assert.Equal("15xx", Text("TextBox_PartNo"));
+
+            ChoosePart("HC32L031x8xx", "HC32L031x8xx");
+            Assert.False(Get<CheckBox>("cb_WriteLock").Visible);
+            ChoosePart("15xx", "HC32L15xxA");
+            Assert.True(Get<CheckBox>("cb_WriteLock").Visible);
+        }
+
+        [Fact]
+        public void LevelOneKeyIsReadFromTheTargetImage()
+        {
+            ChoosePart("460xC", "HC32F460xCxx");
+            File.WriteAllText("UserData/keyed.hex", ":020000040007F3\n:10FFE0005AA55AA5616263000000000000000000ED\n:00000001FF\n");
+            Get<TextBox>("TextBox_TargetHexFile").Text = Path.GetFullPath("UserData/keyed.hex");
+            Assert.True(Get<CheckBox>("checkBox_mcu_encrypt1").Checked);
+            Assert.Equal("abc", Text("textBox1"));
+        }
+
+        [Fact]
+        public void PartDataSavesReportFailureAndKeepTheConfigFile()
+        {
+            NS_Config.XMLProcess x = new NS_Config.XMLProcess();
+            Assert.Equal(1, x.SaveUserArea("00", 9999));
+            Assert.Equal(1, x.SaveUID("00", 9999));
+            Assert.Equal(0, x.SaveUID(Get<NS_Config.SystemConfig>("s").UID[0], 0));
+            Assert.Equal(new[] { "MCU Config.xml" }, Directory.GetFiles("config", "MCU*").Select(Path.GetFileName));
         }
 
         [Fact]

@@ -33,6 +33,24 @@ namespace PGM.Tests
         }
 
         [Fact]
+        public void AesDecryptionUndoesEncryption()
+        {
+            byte[] key = { 0x2b, 0x7e, 0x15, 0x16, 0x28, 0xae, 0xd2, 0xa6, 0xab, 0xf7, 0x15, 0x88, 0x09, 0xcf, 0x4f, 0x3c };
+            byte[] iv = { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15 };
+            byte[] cipher = { 0x76, 0x49, 0xab, 0xac, 0x81, 0x19, 0xb2, 0x46, 0xce, 0xe9, 0x8e, 0x9b, 0x12, 0xe9, 0x19, 0x7d,
+                              0x50, 0x86, 0xcb, 0x9b, 0x50, 0x72, 0x19, 0xee, 0x95, 0xdb, 0x11, 0x3a, 0x91, 0x76, 0x78, 0xb2 };
+            byte[] plain = null;
+            aes_context ctx = new aes_context();
+            AES aes = new AES();
+            aes.aes_setkey_dec(ref ctx, ref key, 128);
+            aes.aes_crypt_cbc(ref ctx, 0, 32, ref iv, ref cipher, ref plain);
+            Assert.Equal("6BC1BEE22E409F96E93D7E117393172AAE2D8A571E03AC9C9EB76FAC45AF8E51", System.BitConverter.ToString(plain).Replace("-", ""));
+
+            byte[] text = System.Text.Encoding.ASCII.GetBytes("seventeen bytes!!");
+            Assert.Equal(text, AES.Instance.Decrypt(AES.Instance.Encrypt(text, key), key));
+        }
+
+        [Fact]
         public void SrecDecodesToImageAndRoundTripsThroughIntelHexAndBin()
         {
             string srec = Write("t.srec", "S00600004844521B\nS3090000100001020304DC\nS3090000100805060708C4\nS70500000000FA\n");
@@ -87,6 +105,22 @@ namespace PGM.Tests
             Assert.Equal(new uint[] { 0, 8 }, info.Offset);
             Assert.Equal(new byte[] { 0xFF, 0xFF, 1, 2, 3, 0xFF, 0xFF, 0xFF, 4, 5, 0xFF, 0xFF }, data);
             Assert.Equal(new uint[] { 0xFF * 5 + 6, 0xFF * 2 + 9 }, info.CheckSum);
+        }
+
+        [Fact]
+        public void IgnoredAreasAreRemovedFromEverySegment()
+        {
+            string path = Write("ignore.hex", ":0410000001020304E2\n:08200000111213141516171834\n:00000001FF\n");
+            TargetFile_Process processer = new TargetFile_Process();
+            SegsInfo info = new SegsInfo();
+            byte[] data = null;
+            Assert.Equal(0, processer.IntelHexFormatDecode(path, ref data, info));
+            System.Collections.Generic.List<byte> left = new System.Collections.Generic.List<byte>(data);
+            processer.RemoveData(info, left, new System.Collections.Generic.List<RemoveArea> {
+                new RemoveArea(0x1000, 4), new RemoveArea(0x2000, 2), new RemoveArea(0x2006, 2) });
+            Assert.Equal(new uint[] { 0x2002 }, info.flashAddr);
+            Assert.Equal(new uint[] { 4 }, info.Len);
+            Assert.Equal(new byte[] { 0x13, 0x14, 0x15, 0x16 }, left);
         }
     }
 }
