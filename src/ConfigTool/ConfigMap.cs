@@ -85,7 +85,7 @@ namespace ConfigTool
         {
             var sbString = new StringBuilder();
             // The zeroed state means no modifier is held, so the character comes out unshifted.
-            var vkKeyBuffer = new byte[255];
+            var vkKeyBuffer = new byte[256];
 
             uint scanCode = MapVirtualKey((uint)VKCode, 0);
 
@@ -105,9 +105,9 @@ namespace ConfigTool
         {
             string KeyStr = VKCodeToUnicode(KeyCode);
 
-            // Enter, Backspace, Space and Escape yield control or blank characters, so their enum
-            // names are used instead.
-            if (KeyStr.Length == 0 || KeyStr == "\r" || KeyStr == "\b" || KeyStr == " " || KeyStr == "\u001B")
+            // Enter, Backspace, Space, Escape and Tab yield control or blank characters, so their
+            // enum names are used instead.
+            if (KeyStr.Length == 0 || KeyStr == "\r" || KeyStr == "\b" || KeyStr == " " || KeyStr == "\u001B" || KeyStr == "\t")
             {
                 KeyStr = KeyCode.ToString();
             }

@@ -258,6 +258,7 @@ namespace ConfigTool
             // folder where sprites are being saved.
             leftImg.Dispose();
             rightImg.Dispose();
+            imgAttribs.Dispose();
 
             int i;
             int j;
@@ -356,6 +357,7 @@ namespace ConfigTool
                 if (imgSprite_textcloud == null)
                     imgSprite_textcloud = new Bitmap("data/key_templates/sprite_textcloud.png");
 
+                centerStringFormat?.Dispose();
                 centerStringFormat = new StringFormat();
                 centerStringFormat.Alignment = StringAlignment.Center;
                 centerStringFormat.LineAlignment = StringAlignment.Center;
