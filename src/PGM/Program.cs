@@ -16,5 +16,5 @@ namespace PGM
 
 namespace PGM.TELVITO_Programmer
 {
-    // Named by a using in Form_Main.5.cs; none of the code calls a type from it.
+    // Named by a using in Form_Main.Designer.cs; none of the code calls a type from it.
 }
