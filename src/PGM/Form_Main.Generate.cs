@@ -23,10 +23,9 @@ namespace PGM {
         /**************************************************************************************************/
         private void Button_OK_Click(object sender, EventArgs e) {
             /***********************************************************/
-            Int32 i = 0;
-            UInt32 j = 0;
+            UInt32 binAddr2 = 0;
             Environment.CurrentDirectory = workdir;
-            string targethexfile2 = PGMhexfile;
+            string pgmFilePath = PGMhexfile;
             string mcu_model = TextBox_PartNo.Text.ToUpper();
             UInt16 index = 0;
 
@@ -124,7 +123,7 @@ namespace PGM {
                     return;
                 }
                 try {
-                    StreamReader sr = new StreamReader(targethexfile2);//打开HEX文件
+                    StreamReader sr = new StreamReader(pgmFilePath);//打开HEX文件
                     sr.Close();
                 } catch {
                     Alert(dis.ParameterErr + dis.URLError);
@@ -177,12 +176,12 @@ namespace PGM {
 
                 if (TextBox_BinAddr2.Enabled) {
                     try {
-                        j = Convert.ToUInt32(TextBox_BinAddr2.Text, 16);
+                        binAddr2 = Convert.ToUInt32(TextBox_BinAddr2.Text, 16);
                         FileStream hexstream2 = new FileStream(TextBox_TargetHexFile2.Text, System.IO.FileMode.Open);
                         UInt32 hexstreaml2 = (UInt32)hexstream2.Length;      //获取HEX文件Stream长度
                         hexstream2.Close();
 
-                        if ((TextBox_PartNo.Text.ToUpper() == "NA") && (j >= 0x03000C00) && (j <= (0x03000C00 + 1024 - 5))) {
+                        if ((TextBox_PartNo.Text.ToUpper() == "NA") && (binAddr2 >= 0x03000C00) && (binAddr2 <= (0x03000C00 + 1024 - 5))) {
                             DialogResult result = MessageBox.Show(dis.Hint_OtpRange, dis.WarningInformationText, MessageBoxButtons.YesNo);
                             if (result == DialogResult.Yes) {
                                 var frm = Application.OpenForms["Form_OTPLock"];
@@ -204,7 +203,7 @@ namespace PGM {
                             (TextBox_PartNo.Text.ToUpper() == ("HC32F448xCxx/HC32A448xCxx".ToUpper())) ||
                             (TextBox_PartNo.Text.ToUpper() == ("HC32F441xAxx/HC32A441xAxx".ToUpper())) ||
                             (TextBox_PartNo.Text.ToUpper() == ("HC32F441xCxx/HC32A441xCxx".ToUpper())))
-                            && (j >= 0x03000C00) && (j <= (0x03000C00 + 1024 - 1)))
+                            && (binAddr2 >= 0x03000C00) && (binAddr2 <= (0x03000C00 + 1024 - 1)))
                         {
                             DialogResult result = MessageBox.Show(dis.Hint_OtpRange, dis.WarningInformationText, MessageBoxButtons.YesNo);
                             if (result == DialogResult.Yes) {
@@ -232,19 +231,19 @@ namespace PGM {
                     }
                 }
                 else {
-                    j = 0;
+                    binAddr2 = 0;
                 }
             }
             Byte hexstate;
-            hexstate = GetHexFile_TO_SEGS(TextBox_TargetHexFile.Text, TextBox_TargetHexFile2.Text, j, 0, hexformat);
+            hexstate = GetHexFile_TO_SEGS(TextBox_TargetHexFile.Text, TextBox_TargetHexFile2.Text, binAddr2, 0, hexformat);
             if (hexstate == 1) { Alert(dis.FileFormatError); TextBox_TargetHexFile.Focus(); return; }
 
             if (TextBox_PartNo.Text != String.Empty) {
                 if (this.mcu_security_flash_ignore_dictionary.ContainsKey(TextBox_PartNo.Text))
                 {
-                    List<byte> BinData9 = new List<byte>(TargetHexData);
-                    file_processer.RemoveData(segsInfo, BinData9, this.mcu_security_flash_ignore_dictionary[TextBox_PartNo.Text]);
-                    TargetHexData = BinData9.ToArray();
+                    List<byte> targetData = new List<byte>(TargetHexData);
+                    file_processer.RemoveData(segsInfo, targetData, this.mcu_security_flash_ignore_dictionary[TextBox_PartNo.Text]);
+                    TargetHexData = targetData.ToArray();
                 }
             }
 
@@ -280,24 +279,23 @@ namespace PGM {
                         for (int i1 = 0; i1 < targetsegnum; i1++)
                         {
                             UInt32 sourceOffset = segsInfo.Offset[i1];
-                            UInt32 second = segsInfo.Len[i1] % 16 != 0 ? (UInt32)(16 - (segsInfo.Len[i1] % 16)) : 0;
+                            UInt32 padLength = segsInfo.Len[i1] % 16 != 0 ? 16 - (segsInfo.Len[i1] % 16) : 0;
                             segsInfo.Offset[i1] = (i1 == 0) ? 0 : (segsInfo.Len[i1 - 1] + segsInfo.Offset[i1 - 1]);
-                            segsInfo.Len[i1] += second;
+                            segsInfo.Len[i1] += padLength;
                                 
                             Int32 addlen = (Int32)(segsInfo.flashAddr[i1] + segsInfo.Len[i1] - capacity);
                             if (addlen > 0) {
-                                segsInfo.CheckSum[i1] += (UInt32)((Int32)second - addlen) * 0xFF;
+                                segsInfo.CheckSum[i1] += (UInt32)((Int32)padLength - addlen) * 0xFF;
                             } else {
-                                segsInfo.CheckSum[i1] += second * 0xFF;
+                                segsInfo.CheckSum[i1] += padLength * 0xFF;
                             }
-                            Array.Copy(TargetHexData, sourceOffset, AesEncode, segsInfo.Offset[i1], segsInfo.Len[i1] - second);
+                            Array.Copy(TargetHexData, sourceOffset, AesEncode, segsInfo.Offset[i1], segsInfo.Len[i1] - padLength);
                         }
 
                         TargetHexData = new byte[AesEncode.Length];
                         Array.Copy(AesEncode, 0, TargetHexData, 0, AesEncode.Length);
                     }
 
-                    i = TargetHexData.Length;
 
                     Array.Copy(KeysValue, 0, BinDataTail, 0, 16);
                     AesEncode = new byte[TargetHexData.Length];
@@ -313,7 +311,7 @@ namespace PGM {
                     objBin.WriteBinFile(TargetHexData, 0, TargetHexData.Length, "temp/" + TextBox_PartNo.Text.ToUpper() + "_MAIN.bin");
                     binfilename = "temp/" + TextBox_PartNo.Text.ToUpper() + "_MAIN.bin";
                 }
-                hexstate = GetHexFile(targethexfile2, s.PGMMCUFlashAdd, s.PGMMCUFlashLength, PGMhexformat);
+                hexstate = GetHexFile(pgmFilePath, s.PGMMCUFlashAdd, s.PGMMCUFlashLength, PGMhexformat);
                 if (hexstate == 1) {
                     Alert(dis.FileFormatError + dis.URLError);
                     OpenFileDialog.Filter = "Hex(*.hex)|*.hex|Srec(*.srec)|*.srec|Bin(*.bin)|*.bin";
@@ -336,7 +334,7 @@ namespace PGM {
                 }
               
 
-                Hex_Srec_process_N.FrameFormatStr[] TargetHexData_temp = new Hex_Srec_process_N.FrameFormatStr[HexFileRecord.Length + 2];
+                Hex_Srec_process_N.FrameFormatStr[] pgmRecords = new Hex_Srec_process_N.FrameFormatStr[HexFileRecord.Length + 2];
 
                 if (PGMhexformat == "hex") {
                     HexProcess_obj.Intel2Motorola(ref HexFileRecord);
@@ -350,7 +348,7 @@ namespace PGM {
                     UInt32 i1 = 0;
                     UInt32 j1 = 0;
                     for (i1 = 0, j1 = 0; i1 < HexFileRecord.Length - 1; i1++) {
-                        TargetHexData_temp[j1] = HexFileRecord[i1];
+                        pgmRecords[j1] = HexFileRecord[i1];
                         j1++;
                     }
                     UInt32 address_num = 0;
@@ -361,43 +359,43 @@ namespace PGM {
                         }
                     }
                     if (!Security_V2_Is_CurMcuSupport()) {
-                        TargetHexData_temp[j1].Address = s.PGMMCUFlashAdd + (UInt32)HexData.Length;
-                        TargetHexData_temp[j1].DataType = "S3";
-                        TargetHexData_temp[j1].RealAddress = s.PGMMCUFlashAdd + (UInt32)HexData.Length;
-                        TargetHexData_temp[j1].DataLenght = 16;
-                        TargetHexData_temp[j1].Data = new Byte[16];
+                        pgmRecords[j1].Address = s.PGMMCUFlashAdd + (UInt32)HexData.Length;
+                        pgmRecords[j1].DataType = "S3";
+                        pgmRecords[j1].RealAddress = s.PGMMCUFlashAdd + (UInt32)HexData.Length;
+                        pgmRecords[j1].DataLenght = 16;
+                        pgmRecords[j1].Data = new Byte[16];
                         if (CheckBox_Encryption.Checked == false)//加密钥匙在这儿写入硬件
                             KeysValue = new Byte[16];
-                        Array.Copy(KeysValue, 0, TargetHexData_temp[j1].Data, 0, 16);
-                        HexProcess_obj.MotorolaCheckSumCal(ref TargetHexData_temp[j1]);
+                        Array.Copy(KeysValue, 0, pgmRecords[j1].Data, 0, 16);
+                        HexProcess_obj.MotorolaCheckSumCal(ref pgmRecords[j1]);
 
                         j1++;
-                        TargetHexData_temp[j1].Address = s.PGMMCUFlashAdd + (UInt32)HexData.Length + 0x20;
-                        TargetHexData_temp[j1].DataType = "S3";
-                        TargetHexData_temp[j1].RealAddress = s.PGMMCUFlashAdd + (UInt32)HexData.Length + 0x20;
-                        TargetHexData_temp[j1].DataLenght = 16;
-                        TargetHexData_temp[j1].Data = new byte[16];
+                        pgmRecords[j1].Address = s.PGMMCUFlashAdd + (UInt32)HexData.Length + 0x20;
+                        pgmRecords[j1].DataType = "S3";
+                        pgmRecords[j1].RealAddress = s.PGMMCUFlashAdd + (UInt32)HexData.Length + 0x20;
+                        pgmRecords[j1].DataLenght = 16;
+                        pgmRecords[j1].Data = new byte[16];
                         if (CheckBox_Counts.Checked) {
-                            TargetHexData_temp[j1].Data[0] = (byte)Convert.ToUInt32(TextBox_Counts.Text, 10);
-                            TargetHexData_temp[j1].Data[1] = (byte)(Convert.ToUInt32(TextBox_Counts.Text, 10) >> 8);
-                            TargetHexData_temp[j1].Data[2] = (byte)(Convert.ToUInt32(TextBox_Counts.Text, 10) >> 16);
-                            TargetHexData_temp[j1].Data[3] = (byte)(Convert.ToUInt32(TextBox_Counts.Text, 10) >> 24);
+                            pgmRecords[j1].Data[0] = (byte)Convert.ToUInt32(TextBox_Counts.Text, 10);
+                            pgmRecords[j1].Data[1] = (byte)(Convert.ToUInt32(TextBox_Counts.Text, 10) >> 8);
+                            pgmRecords[j1].Data[2] = (byte)(Convert.ToUInt32(TextBox_Counts.Text, 10) >> 16);
+                            pgmRecords[j1].Data[3] = (byte)(Convert.ToUInt32(TextBox_Counts.Text, 10) >> 24);
                         }
                         else {
-                            for (int i3 = 0; i3 < TargetHexData_temp[j1].Data.Length; i3++) {
-                                TargetHexData_temp[j1].Data[i3] = 0xff;
+                            for (int i3 = 0; i3 < pgmRecords[j1].Data.Length; i3++) {
+                                pgmRecords[j1].Data[i3] = 0xff;
                             }
                         }
-                        HexProcess_obj.MotorolaCheckSumCal(ref TargetHexData_temp[j1]);
+                        HexProcess_obj.MotorolaCheckSumCal(ref pgmRecords[j1]);
                     }
                     j1++;
-                    TargetHexData_temp[j1] = HexFileRecord[HexFileRecord.Length - 1];
+                    pgmRecords[j1] = HexFileRecord[HexFileRecord.Length - 1];
 
-                    HexFileRecord = new Hex_Srec_process_N.FrameFormatStr[TargetHexData_temp.Length];
-                    HexFileRecord = TargetHexData_temp;
+                    HexFileRecord = new Hex_Srec_process_N.FrameFormatStr[pgmRecords.Length];
+                    HexFileRecord = pgmRecords;
 
-                    HexProcess_obj.Motorola2Intel(ref TargetHexData_temp);
-                    HexProcess_obj.WriteIntelHex(TargetHexData_temp, "UserData/PGMKEY.hex");
+                    HexProcess_obj.Motorola2Intel(ref pgmRecords);
+                    HexProcess_obj.WriteIntelHex(pgmRecords, "UserData/PGMKEY.hex");
                     objBin.Hex2Bin("UserData/PGMKEY.hex", "UserData/PGMKEY.bin");
                     objBin.ReadBinFile("UserData/PGMKEY.bin");
 
@@ -413,26 +411,26 @@ namespace PGM {
                         add2bin = Security_v2_InFW_Get();
                         add2len = add2bin.Length;
                     }
-                    byte[] Add = new byte[HexData.Length + add2len + 4];
+                    byte[] pgmKeyBin = new byte[HexData.Length + add2len + 4];
                     for (i1 = 0; i1 < HexData.Length; i1++) {
-                        Add[i1] = HexData[i1];
+                        pgmKeyBin[i1] = HexData[i1];
                     }
                     if (Security_V2_Is_CurMcuSupport()) {
-                        Array.Copy(add2bin, 0, Add, HexData.Length, add2len);
+                        Array.Copy(add2bin, 0, pgmKeyBin, HexData.Length, add2len);
                     }
 
                     binCheckSum = 0;
 
-                    for (i1 = 0; i1 < (Add.Length - 4); i1++) {
-                        binCheckSum += Add[i1];
+                    for (i1 = 0; i1 < (pgmKeyBin.Length - 4); i1++) {
+                        binCheckSum += pgmKeyBin[i1];
                     }
                     byte[] chk = BitConverter.GetBytes(binCheckSum);
-                    Add[HexData.Length + add2len] = chk[0];
-                    Add[HexData.Length + add2len + 1] = chk[1];
-                    Add[HexData.Length + add2len + 2] = chk[2];
-                    Add[HexData.Length + add2len + 3] = chk[3];
+                    pgmKeyBin[HexData.Length + add2len] = chk[0];
+                    pgmKeyBin[HexData.Length + add2len + 1] = chk[1];
+                    pgmKeyBin[HexData.Length + add2len + 2] = chk[2];
+                    pgmKeyBin[HexData.Length + add2len + 3] = chk[3];
 
-                    objBin.WriteBinFile(Add, 0, Add.Length, "UserData/PGMKEY.bin");
+                    objBin.WriteBinFile(pgmKeyBin, 0, pgmKeyBin.Length, "UserData/PGMKEY.bin");
                 }
                 ArrayList config_ini_txt = new ArrayList();
                 config_ini_txt.Add("[MCU]");
@@ -480,10 +478,10 @@ namespace PGM {
                     config_ini_txt.Add("Name=" + TextBox_PartNo.Text.ToUpper());
                 }
                 if (s.Series[index].ToCharArray()[s.Series[index].Length - 1] == '+') {
-                    char[] s12 = s.Series[index].ToCharArray();
-                    s12[s.Series[index].Length - 1] = 'P';
-                    string bbb = new string(s12);
-                    config_ini_txt.Add("Series=" + bbb);
+                    char[] seriesChars = s.Series[index].ToCharArray();
+                    seriesChars[s.Series[index].Length - 1] = 'P';
+                    string seriesName = new string(seriesChars);
+                    config_ini_txt.Add("Series=" + seriesName);
                     }
                     else {
                     config_ini_txt.Add("Series=" + s.Series[index]);
@@ -688,15 +686,15 @@ namespace PGM {
                 String uart_ramcode_upper_path = "RamCode/" + s.RamCodeVersion[index].ToString() + "/uart_ramcode_upper.bin";
                 string swd_ramcode_path = "RamCode/" + s.RamCodeVersion[index].ToString() + "/swd_ramcode.bin";
                 GetRamCodeInfo(uart_ramcode_path, ref uartCheckSum);
-                int temp1 = config_ini_txt.Add("FileOffset=0x" + Convert.ToString(baseOffset, 16).PadLeft(8, '0'));
+                int uartOffsetLine = config_ini_txt.Add("FileOffset=0x" + Convert.ToString(baseOffset, 16).PadLeft(8, '0'));
 
                 config_ini_txt.Add("FileLength=0x" + Convert.ToString(HexData.Length, 16).PadLeft(8, '0'));
                 config_ini_txt.Add("CheckSum=0x" + Convert.ToString(uartCheckSum, 16).PadLeft(8, '0'));
 
-                int temp2 = 0;
+                int upperOffsetLine = 0;
                 if ((mcu_model == "HC32A136X8/HC32L136X8/HC32L130X8") || (mcu_model == "HC32F030X8") || (mcu_model == "HC32M112E8PH")) {
                     GetRamCodeInfo(uart_ramcode_upper_path, ref uartCheckSum);
-                    temp2 = config_ini_txt.Add("UpperFileOffset=0x" + Convert.ToString(upperOffset, 16).PadLeft(8, '0'));//UPPER
+                    upperOffsetLine = config_ini_txt.Add("UpperFileOffset=0x" + Convert.ToString(upperOffset, 16).PadLeft(8, '0'));//UPPER
 
                     config_ini_txt.Add("UpperFileLength=0x" + Convert.ToString(HexData.Length, 16).PadLeft(8, '0'));
                         config_ini_txt.Add("UpperCheckSum=0x" + Convert.ToString(uartCheckSum, 16).PadLeft(8, '0'));
@@ -705,7 +703,7 @@ namespace PGM {
                     //SWD RamCode
                     GetRamCodeInfo(swd_ramcode_path, ref swdCheckSum);
                      UInt32 offset = Convert.ToUInt32(baseOffset + HexData.Length);
-                    int temp3 = config_ini_txt.Add("FileOffset=0x" + Convert.ToString(offset, 16).PadLeft(8, '0'));
+                    int swdOffsetLine = config_ini_txt.Add("FileOffset=0x" + Convert.ToString(offset, 16).PadLeft(8, '0'));
 
                     config_ini_txt.Add("FileLength=0x" + Convert.ToString(HexData.Length, 16).PadLeft(8, '0'));
                     config_ini_txt.Add("CheckSum=0x" + Convert.ToString(swdCheckSum, 16).PadLeft(8, '0'));
@@ -726,7 +724,7 @@ namespace PGM {
                     else
                         tmpChkSum += segsInfo.CheckSum[i1];
                 }
-                int temp = config_ini_txt.Add("SegNum=0x" + Convert.ToString(segsInfo.flashAddr.Count, 16).PadLeft(8, '0')) + 2;
+                int segOffsetLine = config_ini_txt.Add("SegNum=0x" + Convert.ToString(segsInfo.flashAddr.Count, 16).PadLeft(8, '0')) + 2;
                 for (int i1 = 0; i1 < segsInfo.flashAddr.Count; i1++)
                 {
                     config_ini_txt.Add("WriteAdr=0x" + Convert.ToString(segsInfo.flashAddr[i1], 16).PadLeft(8, '0'));
@@ -776,24 +774,24 @@ namespace PGM {
                     baseOffset += Security_v2_InConfig_GetLen();
                 }
 
-                config_ini_txt[temp1] = "FileOffset=0x" + Convert.ToString(baseOffset, 16).PadLeft(8, '0');
+                config_ini_txt[uartOffsetLine] = "FileOffset=0x" + Convert.ToString(baseOffset, 16).PadLeft(8, '0');
                 GetRamCodeInfo(uart_ramcode_path, ref uartCheckSum);
 
                 if ((mcu_model == "HC32A136X8/HC32L136X8/HC32L130X8") || (mcu_model == "HC32F030X8") || (mcu_model == "HC32M112E8PH")) {
                         upperOffset = Convert.ToUInt32(baseOffset + HexData.Length);
-                        config_ini_txt[temp2] = "UpperFileOffset=0x" + Convert.ToString(upperOffset, 16).PadLeft(8, '0');
+                        config_ini_txt[upperOffsetLine] = "UpperFileOffset=0x" + Convert.ToString(upperOffset, 16).PadLeft(8, '0');
                         GetRamCodeInfo(uart_ramcode_upper_path, ref uartCheckSum);
                     offset = Convert.ToUInt32(upperOffset + HexData.Length);
-                    config_ini_txt[temp3] = "FileOffset=0x" + Convert.ToString(offset, 16).PadLeft(8, '0');
+                    config_ini_txt[swdOffsetLine] = "FileOffset=0x" + Convert.ToString(offset, 16).PadLeft(8, '0');
                         GetRamCodeInfo(swd_ramcode_path, ref swdCheckSum);
                     } else {
                         offset = Convert.ToUInt32(baseOffset + HexData.Length);
-                        config_ini_txt[temp3] = "FileOffset=0x" + Convert.ToString(offset, 16).PadLeft(8, '0');
+                        config_ini_txt[swdOffsetLine] = "FileOffset=0x" + Convert.ToString(offset, 16).PadLeft(8, '0');
                         GetRamCodeInfo(swd_ramcode_path, ref swdCheckSum);
                     }
 
 
-                    for (int i1 = 0; i1 < segsInfo.flashAddr.Count; i1++) { config_ini_txt[temp + i1 * 4] = "FileOffset=0x" + Convert.ToString(segsInfo.Offset[i1] + offset + HexData.Length, 16).PadLeft(8, '0'); }
+                    for (int i1 = 0; i1 < segsInfo.flashAddr.Count; i1++) { config_ini_txt[segOffsetLine + i1 * 4] = "FileOffset=0x" + Convert.ToString(segsInfo.Offset[i1] + offset + HexData.Length, 16).PadLeft(8, '0'); }
 
                     string newFile = "";
                 if (checkBox_cfgName.Checked) {
@@ -807,11 +805,11 @@ namespace PGM {
 
 
                 if ((mcu_model == "HC32A136X8/HC32L136X8/HC32L130X8") || (mcu_model == "HC32F030X8") || (mcu_model == "HC32M112E8PH")) {
-                        using (Stream original = File.OpenRead(uart_ramcode_path)) {
-                        using (Stream original1 = File.OpenRead(uart_ramcode_upper_path)) {
+                        using (Stream uartRamCode = File.OpenRead(uart_ramcode_path)) {
+                        using (Stream upperRamCode = File.OpenRead(uart_ramcode_upper_path)) {
 
-                        using (Stream original2 = File.OpenRead(swd_ramcode_path)) {
-                            using (Stream original3 = File.OpenRead(binfilename)) {
+                        using (Stream swdRamCode = File.OpenRead(swd_ramcode_path)) {
+                            using (Stream targetBin = File.OpenRead(binfilename)) {
                                 using (Stream destination = new FileStream(newFile,
                                     FileMode.Append, FileAccess.Write, FileShare.None)) {
                                         if(Security_V2_Is_CurMcuSupport()) {
@@ -821,20 +819,20 @@ namespace PGM {
                                                 destination.WriteByte(add[i1]);
                                             }
                                         }
-                                    original.CopyTo(destination);
-                                    original1.CopyTo(destination);
-                                    original2.CopyTo(destination);
-                                    original3.CopyTo(destination);
+                                    uartRamCode.CopyTo(destination);
+                                    upperRamCode.CopyTo(destination);
+                                    swdRamCode.CopyTo(destination);
+                                    targetBin.CopyTo(destination);
                                     }
                                 }
                             }
                         }
                         }
                     } else {
-                        using (Stream original = File.OpenRead(uart_ramcode_path)) {
+                        using (Stream uartRamCode = File.OpenRead(uart_ramcode_path)) {
 
-                        using (Stream original2 = File.OpenRead(swd_ramcode_path)) {
-                            using (Stream original3 = File.OpenRead(binfilename)) {
+                        using (Stream swdRamCode = File.OpenRead(swd_ramcode_path)) {
+                            using (Stream targetBin = File.OpenRead(binfilename)) {
                                 using (Stream destination = new FileStream(newFile,
                                     FileMode.Append, FileAccess.Write, FileShare.None)) {
                                         if (Security_V2_Is_CurMcuSupport()) {
@@ -851,9 +849,9 @@ namespace PGM {
                                                 destination.WriteByte(add[i1]);
                                             }
                                         }
-                                    original.CopyTo(destination);
-                                    original2.CopyTo(destination);
-                                    original3.CopyTo(destination);
+                                    uartRamCode.CopyTo(destination);
+                                    swdRamCode.CopyTo(destination);
+                                    targetBin.CopyTo(destination);
                                     }
                                 }
                             }
@@ -863,15 +861,15 @@ namespace PGM {
                     DirectoryInfo temp_dir = new DirectoryInfo("temp");
                     temp_dir.Delete(true);
                 }
-                string copy_s1 = "";
-                string copy_s2 = "";
+                string configPath = "";
+                string configFileName = "";
                 if (checkBox_cfgName.Checked) {
-                    copy_s1 = "UserData/" + textBox_CfgNameStr.Text + ".config";
-                    copy_s2 = textBox_CfgNameStr.Text + ".config";
+                    configPath = "UserData/" + textBox_CfgNameStr.Text + ".config";
+                    configFileName = textBox_CfgNameStr.Text + ".config";
                 }
                 else {
-                    copy_s1 = "UserData/pgm.config";
-                    copy_s2 = "pgm.config";
+                    configPath = "UserData/pgm.config";
+                    configFileName = "pgm.config";
                 }
 
                 List<String> hostdisk = GetLongmaiDisk();
@@ -887,11 +885,11 @@ namespace PGM {
                             }
                         }
                     }
-                    if (File.Exists(hostdisk[0] + "//" + copy_s2)) {
-                        File.Delete(hostdisk[0] + "//" + copy_s2);
+                    if (File.Exists(hostdisk[0] + "//" + configFileName)) {
+                        File.Delete(hostdisk[0] + "//" + configFileName);
                     }
                     MessageBox.Show(dis.Hint_CopyFile);
-                    File.Copy(copy_s1, hostdisk[0] + "//" + copy_s2);
+                    File.Copy(configPath, hostdisk[0] + "//" + configFileName);
                     if (File.Exists(hostdisk[0] + "//PGMKEY.bin")) {
                         File.Delete(hostdisk[0] + "//PGMKEY.bin");
                     }

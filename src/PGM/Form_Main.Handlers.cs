@@ -106,7 +106,7 @@ namespace PGM
             }
             catch
             {
-                DialogResult MsgBoxResult = MessageBox.Show(dis.Error_NoDevice, dis.WarningInformationText, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(dis.Error_NoDevice, dis.WarningInformationText, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return diskStr;
             }
             return diskStr;
@@ -129,8 +129,7 @@ namespace PGM
             }
             else
             {
-                diskStr = this.__GetLongmaiDisk(mgtCls);
-                return diskStr;
+                return this.__GetLongmaiDisk(mgtCls);
             }
         }
         /// <summary>
@@ -283,8 +282,8 @@ namespace PGM
                         // end.
                         if (BinProcess_obj.BinData.Length % 4 != 0) //If the tailing data is not 4 bytes, the remaining data is 0xff
                         {
-                            Int32 temStrLength = BinProcess_obj.BinData.Length + 4 - BinProcess_obj.BinData.Length % 4;
-                            TargetHexData = new Byte[temStrLength];  //bin file array
+                            Int32 paddedLength = BinProcess_obj.BinData.Length + 4 - BinProcess_obj.BinData.Length % 4;
+                            TargetHexData = new Byte[paddedLength];  //bin file array
 
                             BinProcess_obj.BinData.CopyTo(TargetHexData, 0);
                             for (int i = 0; i < (4 - BinProcess_obj.BinData.Length % 4); i++)
@@ -321,49 +320,49 @@ namespace PGM
             //Append the additional bin file as its own segment
             if (addBinFile != string.Empty)
             {
-                int temStrLength = 0;
-                byte[] TemStr = new byte[1];
+                int paddedLength = 0;
+                byte[] paddedBin = new byte[1];
                 BinProcess_obj.ReadBinFile(addBinFile);
                 if (BinProcess_obj.BinData.Length % 4 != 0)
                 {
                     // The extra bin file is always padded to a multiple of 4 with 0xFF, whatever
                     // the part's alignment. Example: 5 bytes becomes 5 + 4 - 1 = 8, with three
                     // 0xFF bytes added.
-                    temStrLength = BinProcess_obj.BinData.Length + 4 - BinProcess_obj.BinData.Length % 4;
-                    TemStr = new Byte[temStrLength];  //bin file array
+                    paddedLength = BinProcess_obj.BinData.Length + 4 - BinProcess_obj.BinData.Length % 4;
+                    paddedBin = new Byte[paddedLength];  //bin file array
 
-                    BinProcess_obj.BinData.CopyTo(TemStr, 0);
+                    BinProcess_obj.BinData.CopyTo(paddedBin, 0);
                     for (int i = 0; i < (4 - BinProcess_obj.BinData.Length % 4); i++)
                     {
-                        TemStr[this.BinProcess_obj.BinData.Length + i] = 0xff;
+                        paddedBin[this.BinProcess_obj.BinData.Length + i] = 0xff;
                     }
                 }
                 else
                 {
-                    temStrLength = BinProcess_obj.BinData.Length;
-                    TemStr = new Byte[temStrLength];  //bin file array
-                    BinProcess_obj.BinData.CopyTo(TemStr, 0);
+                    paddedLength = BinProcess_obj.BinData.Length;
+                    paddedBin = new Byte[paddedLength];  //bin file array
+                    BinProcess_obj.BinData.CopyTo(paddedBin, 0);
                 }
-                byte[] TargetHexDataTemp = new Byte[TemStr.Length + TargetHexData.Length];
+                byte[] TargetHexDataTemp = new Byte[paddedBin.Length + TargetHexData.Length];
                 this.segsInfo.flashAddr.Add(FlashAdd);
-                this.segsInfo.Len.Add((UInt32)TemStr.Length);
+                this.segsInfo.Len.Add((UInt32)paddedBin.Length);
                 // Offset must be read from TargetHexData.Length here, before TargetHexData is
                 // replaced by the combined buffer below, so it points just past the firmware data.
                 this.segsInfo.Offset.Add((UInt32)TargetHexData.Length);
                 this.segsInfo.CheckSum.Add(0);
 
                 TargetHexData.CopyTo(TargetHexDataTemp, 0);
-                TemStr.CopyTo(TargetHexDataTemp, TargetHexData.Length);
+                paddedBin.CopyTo(TargetHexDataTemp, TargetHexData.Length);
 
-                TargetHexData = new Byte[TemStr.Length + TargetHexData.Length];
+                TargetHexData = new Byte[paddedBin.Length + TargetHexData.Length];
                 TargetHexData = TargetHexDataTemp;
 
                 //校验和的计算
-                for (UInt32 i = 0; i < temStrLength; i++)
+                for (UInt32 i = 0; i < paddedLength; i++)
                 {
                     // Index Count - 1 is the segment added just above. The sum runs to
-                    // temStrLength, so the 0xFF padding bytes are part of the checksum.
-                    this.segsInfo.CheckSum[this.segsInfo.flashAddr.Count - 1] += TemStr[i];
+                    // paddedLength, so the 0xFF padding bytes are part of the checksum.
+                    this.segsInfo.CheckSum[this.segsInfo.flashAddr.Count - 1] += paddedBin[i];
                 }
             }
             return 0;
@@ -429,11 +428,11 @@ namespace PGM
         {
             int size = 0;
             checksum = 0;
-            BinProcess_obj.ReadBinFile(@path);
+            BinProcess_obj.ReadBinFile(path);
             HexData = new Byte[BinProcess_obj.BinData.Length];  //Bin file bytes
             HexData = BinProcess_obj.BinData;
 
-            size = (int)(HexData.Length);
+            size = HexData.Length;
             for (UInt32 i = 0; i < size; i++)
             {
                 checksum += HexData[i];
@@ -451,11 +450,10 @@ namespace PGM
         {
             try
             {
-                string fileName = path;
-                string path2 = Path.GetDirectoryName(fileName);
-                if (!Directory.Exists(path2))
+                string directory = Path.GetDirectoryName(path);
+                if (!Directory.Exists(directory))
                 {
-                    Directory.CreateDirectory(path2);
+                    Directory.CreateDirectory(directory);
                 }
                 FileStream Fs = new FileStream(path, FileMode.Create, FileAccess.ReadWrite);
                 StreamWriter sw = new StreamWriter(Fs);
@@ -764,8 +762,7 @@ namespace PGM
 
         private void TextBox_PartNo_KeyUp(object sender, KeyEventArgs e)
         {
-            TextBox _tb = sender as TextBox;
-            TextBox_PartNo = _tb;
+            TextBox_PartNo = sender as TextBox;
             if (TextBox_PartNo.Text.Length == 0)
             {
                 hideResults();
@@ -1047,8 +1044,8 @@ namespace PGM
                         // Application.OpenForms is looked up by Form.Name. Each dialog's Name must
                         // stay equal to the string used here, or a second instance opens instead
                         // of the existing one getting focus.
-                        Form MyMainForm = Application.OpenForms["Form_OTPLock2"];
-                        if (MyMainForm == null)
+                        Form openForm = Application.OpenForms["Form_OTPLock2"];
+                        if (openForm == null)
                         {
                             otpform2 = new Form_OTPLock2();
                             otpform2.GetForm(this);
@@ -1061,8 +1058,8 @@ namespace PGM
                     }
                     else
                     {
-                        Form MyMainForm = Application.OpenForms["Form_OTPLock"];
-                        if (MyMainForm == null)
+                        Form openForm = Application.OpenForms["Form_OTPLock"];
+                        if (openForm == null)
                         {
                             otpform = new Form_OTPLock();
                             otpform.GetForm(this);
@@ -1079,8 +1076,8 @@ namespace PGM
                 {
                     if (Is_Seleted(E_MCU_TYPE.M056_C) || Is_Seleted(E_MCU_TYPE.M036_A))  /* PCROP2 type */
                     {
-                        Form MyMainForm = Application.OpenForms["Form_PCROP2"];
-                        if (MyMainForm == null)
+                        Form openForm = Application.OpenForms["Form_PCROP2"];
+                        if (openForm == null)
                         {
                             pcropform2 = new Form_PCROP2();
                             pcropform2.GetForm(this);
@@ -1093,8 +1090,8 @@ namespace PGM
                     }
                     else
                     {
-                        Form MyMainForm = Application.OpenForms["Form_PCROP"];
-                        if (MyMainForm == null)
+                        Form openForm = Application.OpenForms["Form_PCROP"];
+                        if (openForm == null)
                         {
                             pcropform = new Form_PCROP();
                             pcropform.GetForm(this);
@@ -1119,16 +1116,16 @@ namespace PGM
                     else
                         rangeValue = s.WriteLockPageNum[MCUNumber] / 8;
 
-                    Form MyMainForm = Application.OpenForms["Form_WriteLock"];
-                    if (MyMainForm == null)
+                    Form openForm = Application.OpenForms["Form_WriteLock"];
+                    if (openForm == null)
                     {
-                        form = new Form_WriteLock();
-                        form.GetForm(this);
-                        form.Show();
+                        writelockform = new Form_WriteLock();
+                        writelockform.GetForm(this);
+                        writelockform.Show();
                     }
                     else
                     {
-                        form.Focus();
+                        writelockform.Focus();
                     }
                 }
             }

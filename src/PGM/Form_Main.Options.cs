@@ -30,8 +30,8 @@ namespace PGM
                 Alert(dis.ParameterErr + dis.SelectTargetMCUEmpty);
                 return;
             }
-            Form MyMainForm = Application.OpenForms["Form_PCROP2"];
-            if (MyMainForm == null)
+            Form openForm = Application.OpenForms["Form_PCROP2"];
+            if (openForm == null)
             {
                 pcropform2 = new Form_PCROP2();
                 pcropform2.GetForm(this);
@@ -50,8 +50,8 @@ namespace PGM
                 Alert(dis.ParameterErr + dis.SelectTargetMCUEmpty);
                 return;
             }
-            Form MyMainForm = Application.OpenForms["Form_Option"];
-            if (MyMainForm == null)
+            Form openForm = Application.OpenForms["Form_Option"];
+            if (openForm == null)
             {
                 optionform = new Form_Option();
                 optionform.GetForm(this);

@@ -188,7 +188,7 @@ namespace PGM {
         private NS_Config.XMLProcess x = new NS_Config.XMLProcess();
         private NameSpace_BinProcess.BinProcess BinProcess_obj = new NameSpace_BinProcess.BinProcess();
         private NS_Config.BaudRateConfig b = new NS_Config.BaudRateConfig();
-        private Form_WriteLock form = null;
+        private Form_WriteLock writelockform = null;
         private Form_OTPLock otpform = null;
         private Form_OTPLock2 otpform2 = null;
         private Form_PCROP pcropform = null;
