@@ -67,7 +67,7 @@ namespace Common
                     int nWritten;
                     do
                     {
-                        nWritten = CS.Read(buffer, 0, 4096);
+                        nWritten = CS.Read(buffer, 0, buffer.Length);
                         if(nWritten != 0)
                             output.Write(buffer,0,nWritten);
                     } while (nWritten != 0);
@@ -144,21 +144,17 @@ namespace Common
 
         uint ROTL8( uint x )
         {
-            uint y = ((x << 8) & 0xFFFFFFFF )| ( x >> 24 );
-
-            return y;
+            return ((x << 8) & 0xFFFFFFFF )| ( x >> 24 );
         }
 
         uint XTIME( int x )
         {
-            uint y = (uint)((x << 1) ^ (((x & 0x80)>0) ? 0x1B : 0x00));
-            return y;
+            return (uint)((x << 1) ^ (((x & 0x80)>0) ? 0x1B : 0x00));
         }
 
         uint MUL( int x, int y)
         {
-            uint z = (uint)((x!=0 && y!=0) ? pow[(log[x]+log[y]) % 255] : 0);
-            return z;
+            return (uint)((x!=0 && y!=0) ? pow[(log[x]+log[y]) % 255] : 0);
         }
          
         void aes_gen_tables()
@@ -213,10 +209,10 @@ namespace Common
 
 	            x = RSb[i];
 
-	            RT0[i] = (uint)(MUL( 0x0E, x ) ^ 
+	            RT0[i] = MUL( 0x0E, x ) ^ 
 		            (MUL(0x09, x ) <<  8) ^
 	                (MUL(0x0D, x ) << 16) ^
-		            (MUL(0x0B, x ) << 24));
+		            (MUL(0x0B, x ) << 24);
 
                 RT1[i] = ROTL8( RT0[i] );
                 RT2[i] = ROTL8( RT1[i] );
@@ -303,7 +299,7 @@ namespace Common
 			        RK[i * 8 +11]  = RK[i * 8 + 3] ^ RK[i * 8 +10];
 
 			        RK[i * 8 +12]  = RK[i * 8 + 4] ^
-                        ((FSb[(int)((RK[i * 8 + 11]) & 255)])) ^
+                        ((FSb[(RK[i * 8 + 11]) & 0xFF])) ^
 				        (uint)((FSb[((RK[i * 8 + 11] >> 8) & 0xFF)]) << 8) ^
 				        (uint)((FSb[((RK[i * 8 + 11] >> 16) & 0xFF)]) << 16) ^
                         (uint)((FSb[((RK[i * 8 + 11] >> 24) & 0xFF)]) << 24);
@@ -369,68 +365,68 @@ namespace Common
                              ref byte[] input, ref byte[] output )
         {
 	        int i;
-            uint X0 = 0, Y0 = 0, X1 = 0, Y1 = 0, X2 = 0, Y3 = 0, Y2 = 0, Y4 = 0;
+            uint X0 = 0, X1 = 0, X2 = 0, X3 = 0, Y0 = 0, Y1 = 0, Y2 = 0, Y3 = 0;
 
             GET_ULONG_LE(ref X0, input, 0); X0 ^= ctx.rk[0];
-            GET_ULONG_LE(ref Y0, input, 4); Y0 ^= ctx.rk[1];
-            GET_ULONG_LE(ref X1, input, 8); X1 ^= ctx.rk[2];
-            GET_ULONG_LE(ref Y1, input, 12); Y1 ^= ctx.rk[3];
+            GET_ULONG_LE(ref X1, input, 4); X1 ^= ctx.rk[1];
+            GET_ULONG_LE(ref X2, input, 8); X2 ^= ctx.rk[2];
+            GET_ULONG_LE(ref X3, input, 12); X3 ^= ctx.rk[3];
 
 	        if( mode == 0 )
 	        {
 		        for( i = (ctx.nr >> 1) - 1; i > 0; i-- )
 		        {
-			        X2 = ctx.rk[4 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[X0 & 0xFF] ^ RT1[(Y1 >> 8) & 0xFF] ^ RT2[(X1 >> 16) & 0xFF] ^ RT3[(Y0 >> 24) & 0xFF];
-			        Y3 = ctx.rk[5 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[Y0 & 0xFF] ^ RT1[(X0 >> 8) & 0xFF] ^ RT2[(Y1 >> 16) & 0xFF] ^ RT3[(X1 >> 24) & 0xFF];
-			        Y2 = ctx.rk[6 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[X1 & 0xFF] ^ RT1[(Y0 >> 8) & 0xFF] ^ RT2[(X0 >> 16) & 0xFF] ^ RT3[(Y1 >> 24) & 0xFF];
-			        Y4 = ctx.rk[7 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[Y1 & 0xFF] ^ RT1[(X1 >> 8) & 0xFF] ^ RT2[(Y0 >> 16) & 0xFF] ^ RT3[(X0 >> 24) & 0xFF];
+			        Y0 = ctx.rk[4 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[X0 & 0xFF] ^ RT1[(X3 >> 8) & 0xFF] ^ RT2[(X2 >> 16) & 0xFF] ^ RT3[(X1 >> 24) & 0xFF];
+			        Y1 = ctx.rk[5 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[X1 & 0xFF] ^ RT1[(X0 >> 8) & 0xFF] ^ RT2[(X3 >> 16) & 0xFF] ^ RT3[(X2 >> 24) & 0xFF];
+			        Y2 = ctx.rk[6 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[X2 & 0xFF] ^ RT1[(X1 >> 8) & 0xFF] ^ RT2[(X0 >> 16) & 0xFF] ^ RT3[(X3 >> 24) & 0xFF];
+			        Y3 = ctx.rk[7 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[X3 & 0xFF] ^ RT1[(X2 >> 8) & 0xFF] ^ RT2[(X1 >> 16) & 0xFF] ^ RT3[(X0 >> 24) & 0xFF];
 
-			        X0 = ctx.rk[8 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[X2 & 0xFF] ^ RT1[(Y4 >> 8) & 0xFF] ^ RT2[(Y2 >> 16) & 0xFF] ^ RT3[(Y3 >> 24) & 0xFF];
-			        Y0 = ctx.rk[9 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[Y3 & 0xFF] ^ RT1[(X2 >> 8) & 0xFF] ^ RT2[(Y4 >> 16) & 0xFF] ^ RT3[(Y2 >> 24) & 0xFF];
-			        X1 = ctx.rk[10 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[Y2 & 0xFF] ^ RT1[(Y3 >> 8) & 0xFF] ^ RT2[(X2 >> 16) & 0xFF] ^ RT3[(Y4 >> 24) & 0xFF];
-			        Y1 = ctx.rk[11 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[Y4 & 0xFF] ^ RT1[(Y2 >> 8) & 0xFF] ^ RT2[(Y3 >> 16) & 0xFF] ^ RT3[(X2 >> 24) & 0xFF];
+			        X0 = ctx.rk[8 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[Y0 & 0xFF] ^ RT1[(Y3 >> 8) & 0xFF] ^ RT2[(Y2 >> 16) & 0xFF] ^ RT3[(Y1 >> 24) & 0xFF];
+			        X1 = ctx.rk[9 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[Y1 & 0xFF] ^ RT1[(Y0 >> 8) & 0xFF] ^ RT2[(Y3 >> 16) & 0xFF] ^ RT3[(Y2 >> 24) & 0xFF];
+			        X2 = ctx.rk[10 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[Y2 & 0xFF] ^ RT1[(Y1 >> 8) & 0xFF] ^ RT2[(Y0 >> 16) & 0xFF] ^ RT3[(Y3 >> 24) & 0xFF];
+			        X3 = ctx.rk[11 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[Y3 & 0xFF] ^ RT1[(Y2 >> 8) & 0xFF] ^ RT2[(Y1 >> 16) & 0xFF] ^ RT3[(Y0 >> 24) & 0xFF];
 		        }
 			
-		        X2 = ctx.rk[4 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[X0 & 0xFF] ^ RT1[(Y1 >> 8) & 0xFF] ^ RT2[(X1 >> 16) & 0xFF] ^ RT3[(Y0 >> 24) & 0xFF];
-		        Y3 = ctx.rk[5 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[Y0 & 0xFF] ^ RT1[(X0 >> 8) & 0xFF] ^ RT2[(Y1 >> 16) & 0xFF] ^ RT3[(X1 >> 24) & 0xFF];
-		        Y2 = ctx.rk[6 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[X1 & 0xFF] ^ RT1[(Y0 >> 8) & 0xFF] ^ RT2[(X0 >> 16) & 0xFF] ^ RT3[(Y1 >> 24) & 0xFF];
-		        Y4 = ctx.rk[7 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[Y1 & 0xFF] ^ RT1[(X1 >> 8) & 0xFF] ^ RT2[(Y0 >> 16) & 0xFF] ^ RT3[(X0 >> 24) & 0xFF];
+		        Y0 = ctx.rk[4 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[X0 & 0xFF] ^ RT1[(X3 >> 8) & 0xFF] ^ RT2[(X2 >> 16) & 0xFF] ^ RT3[(X1 >> 24) & 0xFF];
+		        Y1 = ctx.rk[5 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[X1 & 0xFF] ^ RT1[(X0 >> 8) & 0xFF] ^ RT2[(X3 >> 16) & 0xFF] ^ RT3[(X2 >> 24) & 0xFF];
+		        Y2 = ctx.rk[6 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[X2 & 0xFF] ^ RT1[(X1 >> 8) & 0xFF] ^ RT2[(X0 >> 16) & 0xFF] ^ RT3[(X3 >> 24) & 0xFF];
+		        Y3 = ctx.rk[7 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RT0[X3 & 0xFF] ^ RT1[(X2 >> 8) & 0xFF] ^ RT2[(X1 >> 16) & 0xFF] ^ RT3[(X0 >> 24) & 0xFF];
 
-		        X0 = ctx.rk[8 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RSb[X2 & 0xFF] ^ (uint)(RSb[(Y4 >> 8) & 0xFF] << 8) ^ (uint)(RSb[(Y2 >> 16) & 0xFF] << 16) ^ (uint)(RSb[(Y3 >> 24) & 0xFF] << 24);
-		        Y0 = ctx.rk[9 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RSb[Y3 & 0xFF] ^ (uint)(RSb[(X2 >> 8) & 0xFF] << 8) ^ (uint)(RSb[(Y4 >> 16) & 0xFF] << 16) ^ (uint)(RSb[(Y2 >> 24) & 0xFF] << 24);
-		        X1 = ctx.rk[10 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RSb[Y2 & 0xFF] ^ (uint)(RSb[(Y3 >> 8) & 0xFF] << 8) ^ (uint)(RSb[(X2 >> 16) & 0xFF] << 16) ^ (uint)(RSb[(Y4 >> 24) & 0xFF] << 24);
-		        Y1 = ctx.rk[11 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RSb[Y4 & 0xFF] ^ (uint)(RSb[(Y2 >> 8) & 0xFF] << 8) ^ (uint)(RSb[(Y3 >> 16) & 0xFF] << 16) ^ (uint)(RSb[(X2 >> 24) & 0xFF] << 24);
+		        X0 = ctx.rk[8 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RSb[Y0 & 0xFF] ^ (uint)(RSb[(Y3 >> 8) & 0xFF] << 8) ^ (uint)(RSb[(Y2 >> 16) & 0xFF] << 16) ^ (uint)(RSb[(Y1 >> 24) & 0xFF] << 24);
+		        X1 = ctx.rk[9 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RSb[Y1 & 0xFF] ^ (uint)(RSb[(Y0 >> 8) & 0xFF] << 8) ^ (uint)(RSb[(Y3 >> 16) & 0xFF] << 16) ^ (uint)(RSb[(Y2 >> 24) & 0xFF] << 24);
+		        X2 = ctx.rk[10 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RSb[Y2 & 0xFF] ^ (uint)(RSb[(Y1 >> 8) & 0xFF] << 8) ^ (uint)(RSb[(Y0 >> 16) & 0xFF] << 16) ^ (uint)(RSb[(Y3 >> 24) & 0xFF] << 24);
+		        X3 = ctx.rk[11 + ((ctx.nr >> 1) - 1 - i) * 8] ^ RSb[Y3 & 0xFF] ^ (uint)(RSb[(Y2 >> 8) & 0xFF] << 8) ^ (uint)(RSb[(Y1 >> 16) & 0xFF] << 16) ^ (uint)(RSb[(Y0 >> 24) & 0xFF] << 24);
 	        }
 	        else /* AES_ENCRYPT */
 	        {
 		        for( i = (ctx.nr >> 1) - 1; i > 0; i-- )
 		        {
-			        X2 = ctx.rk[4 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[X0 & 0xFF] ^ FT1[(Y0 >> 8) & 0xFF] ^ FT2[(X1 >> 16) & 0xFF] ^ FT3[(Y1 >> 24) & 0xFF];
-			        Y3 = ctx.rk[5 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[Y0 & 0xFF] ^ FT1[(X1 >> 8) & 0xFF] ^ FT2[(Y1 >> 16) & 0xFF] ^ FT3[(X0 >> 24) & 0xFF];
-			        Y2 = ctx.rk[6 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[X1 & 0xFF] ^ FT1[(Y1 >> 8) & 0xFF] ^ FT2[(X0 >> 16) & 0xFF] ^ FT3[(Y0 >> 24) & 0xFF];
-			        Y4 = ctx.rk[7 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[Y1 & 0xFF] ^ FT1[(X0 >> 8) & 0xFF] ^ FT2[(Y0 >> 16) & 0xFF] ^ FT3[(X1 >> 24) & 0xFF];
+			        Y0 = ctx.rk[4 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[X0 & 0xFF] ^ FT1[(X1 >> 8) & 0xFF] ^ FT2[(X2 >> 16) & 0xFF] ^ FT3[(X3 >> 24) & 0xFF];
+			        Y1 = ctx.rk[5 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[X1 & 0xFF] ^ FT1[(X2 >> 8) & 0xFF] ^ FT2[(X3 >> 16) & 0xFF] ^ FT3[(X0 >> 24) & 0xFF];
+			        Y2 = ctx.rk[6 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[X2 & 0xFF] ^ FT1[(X3 >> 8) & 0xFF] ^ FT2[(X0 >> 16) & 0xFF] ^ FT3[(X1 >> 24) & 0xFF];
+			        Y3 = ctx.rk[7 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[X3 & 0xFF] ^ FT1[(X0 >> 8) & 0xFF] ^ FT2[(X1 >> 16) & 0xFF] ^ FT3[(X2 >> 24) & 0xFF];
 
-			        X0 = ctx.rk[8 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[X2 & 0xFF] ^ FT1[(Y3 >> 8) & 0xFF] ^ FT2[(Y2 >> 16) & 0xFF] ^ FT3[(Y4 >> 24) & 0xFF];
-			        Y0 = ctx.rk[9 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[Y3 & 0xFF] ^ FT1[(Y2 >> 8) & 0xFF] ^ FT2[(Y4 >> 16) & 0xFF] ^ FT3[(X2 >> 24) & 0xFF];
-			        X1 = ctx.rk[10 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[Y2 & 0xFF] ^ FT1[(Y4 >> 8) & 0xFF] ^ FT2[(X2 >> 16) & 0xFF] ^ FT3[(Y3 >> 24) & 0xFF];
-			        Y1 = ctx.rk[11 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[Y4 & 0xFF] ^ FT1[(X2 >> 8) & 0xFF] ^ FT2[(Y3 >> 16) & 0xFF] ^ FT3[(Y2 >> 24) & 0xFF];
+			        X0 = ctx.rk[8 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[Y0 & 0xFF] ^ FT1[(Y1 >> 8) & 0xFF] ^ FT2[(Y2 >> 16) & 0xFF] ^ FT3[(Y3 >> 24) & 0xFF];
+			        X1 = ctx.rk[9 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[Y1 & 0xFF] ^ FT1[(Y2 >> 8) & 0xFF] ^ FT2[(Y3 >> 16) & 0xFF] ^ FT3[(Y0 >> 24) & 0xFF];
+			        X2 = ctx.rk[10 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[Y2 & 0xFF] ^ FT1[(Y3 >> 8) & 0xFF] ^ FT2[(Y0 >> 16) & 0xFF] ^ FT3[(Y1 >> 24) & 0xFF];
+			        X3 = ctx.rk[11 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[Y3 & 0xFF] ^ FT1[(Y0 >> 8) & 0xFF] ^ FT2[(Y1 >> 16) & 0xFF] ^ FT3[(Y2 >> 24) & 0xFF];
 		        }
 
-		        X2 = ctx.rk[4 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[X0 & 0xFF] ^ FT1[(Y0 >> 8) & 0xFF] ^ FT2[(X1 >> 16) & 0xFF] ^ FT3[(Y1 >> 24) & 0xFF];
-		        Y3 = ctx.rk[5 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[Y0 & 0xFF] ^ FT1[(X1 >> 8) & 0xFF] ^ FT2[(Y1 >> 16) & 0xFF] ^ FT3[(X0 >> 24) & 0xFF];
-		        Y2 = ctx.rk[6 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[X1 & 0xFF] ^ FT1[(Y1 >> 8) & 0xFF] ^ FT2[(X0 >> 16) & 0xFF] ^ FT3[(Y0 >> 24) & 0xFF];
-		        Y4 = ctx.rk[7 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[Y1 & 0xFF] ^ FT1[(X0 >> 8) & 0xFF] ^ FT2[(Y0 >> 16) & 0xFF] ^ FT3[(X1 >> 24) & 0xFF];
+		        Y0 = ctx.rk[4 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[X0 & 0xFF] ^ FT1[(X1 >> 8) & 0xFF] ^ FT2[(X2 >> 16) & 0xFF] ^ FT3[(X3 >> 24) & 0xFF];
+		        Y1 = ctx.rk[5 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[X1 & 0xFF] ^ FT1[(X2 >> 8) & 0xFF] ^ FT2[(X3 >> 16) & 0xFF] ^ FT3[(X0 >> 24) & 0xFF];
+		        Y2 = ctx.rk[6 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[X2 & 0xFF] ^ FT1[(X3 >> 8) & 0xFF] ^ FT2[(X0 >> 16) & 0xFF] ^ FT3[(X1 >> 24) & 0xFF];
+		        Y3 = ctx.rk[7 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FT0[X3 & 0xFF] ^ FT1[(X0 >> 8) & 0xFF] ^ FT2[(X1 >> 16) & 0xFF] ^ FT3[(X2 >> 24) & 0xFF];
 
-		        X0 = ctx.rk[8 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FSb[(X2 & 0xFF)] ^ (uint)(FSb[(Y3 >> 8) & 0xFF] << 8) ^ (uint)(FSb[(Y2 >> 16) & 0xFF] << 16) ^ (uint)(FSb[(Y4 >> 24) & 0xFF] << 24);
-		        Y0 = ctx.rk[9 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FSb[(Y3 & 0xFF)] ^ (uint)(FSb[(Y2 >> 8) & 0xFF] << 8) ^ (uint)(FSb[(Y4 >> 16) & 0xFF] << 16) ^ (uint)(FSb[(X2 >> 24) & 0xFF] << 24);
-		        X1 = ctx.rk[10 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FSb[(Y2 & 0xFF)] ^ (uint)(FSb[(Y4 >> 8) & 0xFF] << 8) ^ (uint)(FSb[(X2 >> 16) & 0xFF] << 16) ^ (uint)(FSb[(Y3 >> 24) & 0xFF] << 24);
-		        Y1 = ctx.rk[11 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FSb[(Y4 & 0xFF)] ^ (uint)(FSb[(X2 >> 8) & 0xFF] << 8) ^ (uint)(FSb[(Y3 >> 16) & 0xFF] << 16) ^ (uint)(FSb[(Y2 >> 24) & 0xFF] << 24);
+		        X0 = ctx.rk[8 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FSb[(Y0 & 0xFF)] ^ (uint)(FSb[(Y1 >> 8) & 0xFF] << 8) ^ (uint)(FSb[(Y2 >> 16) & 0xFF] << 16) ^ (uint)(FSb[(Y3 >> 24) & 0xFF] << 24);
+		        X1 = ctx.rk[9 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FSb[(Y1 & 0xFF)] ^ (uint)(FSb[(Y2 >> 8) & 0xFF] << 8) ^ (uint)(FSb[(Y3 >> 16) & 0xFF] << 16) ^ (uint)(FSb[(Y0 >> 24) & 0xFF] << 24);
+		        X2 = ctx.rk[10 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FSb[(Y2 & 0xFF)] ^ (uint)(FSb[(Y3 >> 8) & 0xFF] << 8) ^ (uint)(FSb[(Y0 >> 16) & 0xFF] << 16) ^ (uint)(FSb[(Y1 >> 24) & 0xFF] << 24);
+		        X3 = ctx.rk[11 + ((ctx.nr >> 1) - 1 - i) * 8] ^ FSb[(Y3 & 0xFF)] ^ (uint)(FSb[(Y0 >> 8) & 0xFF] << 8) ^ (uint)(FSb[(Y1 >> 16) & 0xFF] << 16) ^ (uint)(FSb[(Y2 >> 24) & 0xFF] << 24);
 	        }
 
             PUT_ULONG_LE(X0, ref output, 0);
-            PUT_ULONG_LE(Y0, ref output, 4);
-            PUT_ULONG_LE(X1, ref output, 8);
-            PUT_ULONG_LE(Y1, ref output, 12);
+            PUT_ULONG_LE(X1, ref output, 4);
+            PUT_ULONG_LE(X2, ref output, 8);
+            PUT_ULONG_LE(X3, ref output, 12);
             return 0;
         }
 
@@ -462,7 +458,7 @@ namespace Common
         {
 	        int i;
 	        byte[] temp = new byte[16];
-            byte[] overflow = new byte[input.Length];
+            byte[] encrypted = new byte[input.Length];
             output = new byte[input.Length];
  	        if( length % 16 != 0 )
 		        return (-34);
@@ -497,13 +493,13 @@ namespace Common
                     Array.Copy(output, 0, newOutput, 0, newOutput.Length);
                     aes_crypt_ecb(ref ctx, mode, ref newOutput, ref newOutput);
 
-                    Array.Copy(newOutput, 0, overflow, j*16, 16);
+                    Array.Copy(newOutput, 0, encrypted, j*16, 16);
                     Array.Copy(newOutput, 0, iv, 0, 16);
                     j++;
                     length -= 16;
 		        }
             if( mode != 0 )
-                Array.Copy(overflow, 0, output, 0, output.Length);
+                Array.Copy(encrypted, 0, output, 0, output.Length);
 	        return 0;
         }
 
