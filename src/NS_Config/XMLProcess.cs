@@ -37,7 +37,7 @@ namespace NS_Config
             }
             try
             {
-                XmlNode myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/HDM16L_PGM/StoryNumberValue");
+                XmlNode myNode = myXmlDocument.DocumentElement.SelectSingleNode("/HDM16L_PGM/StoryNumberValue");
                 myNode.InnerText = Number;
                 myXmlDocument.Save("config/SystemConfig.XML");
             }
@@ -65,7 +65,7 @@ namespace NS_Config
             }
             try
             {
-                XmlNode myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + index.ToString() + "/UserArea");
+                XmlNode myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + index.ToString() + "/UserArea");
                 myNode.InnerText = Userdata;
                 myXmlDocument.Save("config/MCU Config.xml");
             }
@@ -93,7 +93,7 @@ namespace NS_Config
             }
             try
             {
-                XmlNode myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + index.ToString() + "/UID");
+                XmlNode myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + index.ToString() + "/UID");
                 myNode.InnerText = Userdata;
                 myXmlDocument.Save("config/MCU Config.xml");
             }
@@ -121,7 +121,7 @@ namespace NS_Config
             }
             try
             {
-                XmlNode myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/LanguageSelect");
+                XmlNode myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/LanguageSelect");
                 myNode.InnerText = Number;
                 myXmlDocument.Save("config/Language Config.xml");
             }
@@ -151,7 +151,7 @@ namespace NS_Config
             XmlNode myNode;
             try
             {
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/LanguageSelect");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/LanguageSelect");
                 // The two flags are inverted relative to each other. LanguageSelect true selects
                 // the English subtree, while myDisplayText.LanguageSelect is set true for Chinese.
                 // Any value other than "0" or "1" falls back to Chinese.
@@ -192,133 +192,133 @@ namespace NS_Config
             {
                 // Every text node below is required. One missing node throws and returns 1,
                 // leaving myDisplayText partly filled with texts from the selected language.
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/PartNo");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/PartNo");
                 myDisplayText.PartNo = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/XTAL");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/XTAL");
                 myDisplayText.XTAL = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Baudrate");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Baudrate");
                 myDisplayText.Baudrate = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Counts");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Counts");
                 myDisplayText.Counts = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Encryption");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Encryption");
                 myDisplayText.Encryption = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/MCUEncryption");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/MCUEncryption");
                 myDisplayText.MCUEncryption = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/PowerSupply");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/PowerSupply");
                 myDisplayText.PowerSupply = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Reset");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Reset");
                 myDisplayText.Reset = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Keys");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Keys");
                 myDisplayText.Keys = myNode.InnerText;
 
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/PGMHexFile");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/PGMHexFile");
                 myDisplayText.PGMHexFile = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/TargetHexFile");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/TargetHexFile");
                 myDisplayText.TargetHexFile = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/MCUInformation");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/MCUInformation");
                 myDisplayText.MCUInformation = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Series");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Series");
                 myDisplayText.Series = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Type");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Type");
                 myDisplayText.Type = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/OK");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/OK");
                 myDisplayText.OK = myNode.InnerText;
 
 
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Customized");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Customized");
                 myDisplayText.Customized = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Version");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Version");
                 myDisplayText.Version = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/VersionValue");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/VersionValue");
                 myDisplayText.VersionValue = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/WebURL");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/WebURL");
                 myDisplayText.WebURL = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/PageErase");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/PageErase");
                 myDisplayText.PageErase = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/ChipErase");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/ChipErase");
                 myDisplayText.ChipErase = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/WriteLock");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/WriteLock");
                 myDisplayText.WriteLock = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/WriteLockArea");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/WriteLockArea");
                 myDisplayText.WriteLockArea = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Encrypt");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/Encrypt");
                 myDisplayText.Encrypt = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/EncryptDisorder");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/EncryptDisorder");
                 myDisplayText.EncryptDisorder = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/EncryptArea");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/EncryptArea");
                 myDisplayText.EncryptArea = myNode.InnerText;
 
                 // Items is a decimal byte, so more than 255 baud-rate entries overflows and fails
                 // the load. The file must contain Item0 through Item<Items-1>, and a zero count
                 // gives an empty array.
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/BaudrateValue/Items");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/BaudrateValue/Items");
                 myDisplayText.Items = Convert.ToByte(myNode.InnerText, 10);
                 myDisplayText.Item = new string[myDisplayText.Items];
                 for (int i = 0; i < myDisplayText.Items; i++)
                 {
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/BaudrateValue/Item" + i.ToString());
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/Text/BaudrateValue/Item" + i.ToString());
                     myDisplayText.Item[i] = myNode.InnerText;
                 }
 
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/ProcessSuccessful");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/ProcessSuccessful");
                 myDisplayText.ProcessSuccessful = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/WarningInformationText");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/WarningInformationText");
                 myDisplayText.WarningInformationText = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/CancelMCUEncryption");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/CancelMCUEncryption");
                 myDisplayText.CancelMCUEncryption = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_FileName");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_FileName");
                 myDisplayText.Hint_FileName = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_Customized");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_Customized");
                 myDisplayText.Hint_Customized = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Warn_Customized");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Warn_Customized");
                 myDisplayText.Warn_Customized = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_ValidKeyLength");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_ValidKeyLength");
                 myDisplayText.Hint_ValidKeyLength = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_ValidKey");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_ValidKey");
                 myDisplayText.Hint_ValidKey = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_CfgOLED");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_CfgOLED");
                 myDisplayText.Hint_CfgOLED = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_ValidFileName");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_ValidFileName");
                 myDisplayText.Hint_ValidFileName = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_MCUSelection");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_MCUSelection");
                 myDisplayText.Hint_MCUSelection = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_ValidNumber");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_ValidNumber");
                 myDisplayText.Hint_ValidNumber = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_DefaultNumber");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/WarningInformation/Hint_DefaultNumber");
                 myDisplayText.Hint_DefaultNumber = myNode.InnerText;
 
 
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/ErrorInformationText");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/ErrorInformationText");
                 myDisplayText.ErrorInformationText = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/SelectTargetMCUEmpty");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/SelectTargetMCUEmpty");
                 myDisplayText.SelectTargetMCUEmpty = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/SelectFrequencyEmpty");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/SelectFrequencyEmpty");
                 myDisplayText.SelectFrequencyEmpty = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/SelectHexFileEmpty");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/SelectHexFileEmpty");
                 myDisplayText.SelectHexFileEmpty = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/URLError");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/URLError");
                 myDisplayText.URLError = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/FileFormatError");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/FileFormatError");
                 myDisplayText.FileFormatError = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/CountsEmpty");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/CountsEmpty");
                 myDisplayText.CountsEmpty = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/KeysEmpty");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/KeysEmpty");
                 myDisplayText.KeysEmpty = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/ProcessError");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/ProcessError");
                 myDisplayText.ProcessError = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/CountsOverFlow");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/CountsOverFlow");
                 myDisplayText.CountsOverFlow = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/MCUNotFind");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/MCUNotFind");
                 myDisplayText.MCUNotFind = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/ParameterErr");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/ParameterErr");
                 myDisplayText.ParameterErr = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/Error_Customized");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/Error_Customized");
                 myDisplayText.Error_Customized = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/Error_InvalidFileName");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/Error_InvalidFileName");
                 myDisplayText.Error_InvalidFileName = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/Error_FileNameLength");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/Error_FileNameLength");
                 myDisplayText.Error_FileNameLength = myNode.InnerText;
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/Error_InvalidNumber");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/ErrorInformation/Error_InvalidNumber");
                 myDisplayText.Error_InvalidNumber = myNode.InnerText;
                 // The remaining texts stand under their property names in the same subtrees.
                 string[][] moreTexts = {
@@ -329,7 +329,7 @@ namespace NS_Config
                 {
                     for (int i = 1; i < group.Length; i++)
                     {
-                        myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/" + group[0] + "/" + group[i]);
+                        myNode = myXmlDocument.DocumentElement.SelectSingleNode("/Language/" + LanguagePath + "/" + group[0] + "/" + group[i]);
                         typeof(DisplayText).GetProperty(group[i]).SetValue(myDisplayText, myNode.InnerText, null);
                     }
                 }
@@ -361,15 +361,15 @@ namespace NS_Config
                 XmlNode myNode;
                 // MCUNumber is decimal, but the four global values after it are hexadecimal. For
                 // example, "8000" for PGMMCUFlashAdd is 0x8000 = 32768.
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCUNumber");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCUNumber");
                 mySystemConfig.MCUNumber = Convert.ToUInt32(myNode.InnerText, 10);
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/PGMMCUFlashAdd");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/PGMMCUFlashAdd");
                 mySystemConfig.PGMMCUFlashAdd = Convert.ToUInt32(myNode.InnerText, 16);
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/PGMMCUFlashLength");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/PGMMCUFlashLength");
                 mySystemConfig.PGMMCUFlashLength = Convert.ToUInt32(myNode.InnerText, 16);
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/CountsAdd");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/CountsAdd");
                 mySystemConfig.CountsAdd = Convert.ToUInt32(myNode.InnerText, 16);
-                myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/PGMMCULockAdd");
+                myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/PGMMCULockAdd");
                 mySystemConfig.PGMMCULockAdd = Convert.ToUInt32(myNode.InnerText, 16);
                 // Every per-chip array is sized from MCUNumber before the loop. Index i in each
                 // array refers to the element MCU<i>, so the file needs MCU0 through
@@ -409,74 +409,74 @@ namespace NS_Config
                 mySystemConfig.DisOrderWriteAddr = new UInt32[mySystemConfig.MCUNumber];
                 for (int i = 0; i < mySystemConfig.MCUNumber; i++)
                 {
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/MCUName");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/MCUName");
                     mySystemConfig.MCUName[i] = myNode.InnerText;
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/FlashAddress");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/FlashAddress");
                     // Radix differs per field. Addresses (FlashAddress, RAMAdd, CRTrimmingAdd,
                     // UIDAdd) and RAMLength are hexadecimal. PageCount, PageSize, MainCR,
                     // CRTrimmingLength, MinXTAL, MaxXTAL and RamCodeVersion are decimal. For
                     // example, PageCount "128" with PageSize "512" describes 65536 bytes.
                     mySystemConfig.FlashAddress[i] = Convert.ToUInt32(myNode.InnerText, 16);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/PageCount");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/PageCount");
                     mySystemConfig.PageCount[i] = Convert.ToUInt32(myNode.InnerText, 10);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/PageSize");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/PageSize");
                     mySystemConfig.PageSize[i] = Convert.ToUInt32(myNode.InnerText, 10);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/BinFile");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/BinFile");
                     mySystemConfig.BinFile[i] = myNode.InnerText;
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/RAMAdd");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/RAMAdd");
                     mySystemConfig.RAMAdd[i] = Convert.ToUInt32(myNode.InnerText, 16);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/MainCR");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/MainCR");
                     mySystemConfig.MainCR[i] = Convert.ToUInt32(myNode.InnerText, 10);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/CRTrimmingAdd");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/CRTrimmingAdd");
                     mySystemConfig.CRTrimmingAdd[i] = Convert.ToUInt32(myNode.InnerText, 16);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/CRTrimmingLength");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/CRTrimmingLength");
                     mySystemConfig.CRTrimmingLength[i] = Convert.ToUInt32(myNode.InnerText, 10);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/UIDAdd");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/UIDAdd");
                     mySystemConfig.UIDAdd[i] = Convert.ToUInt32(myNode.InnerText, 16);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/UID");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/UID");
                     mySystemConfig.UID[i] = myNode.InnerText;
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/UIDLength");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/UIDLength");
                     // UIDLength is read as hexadecimal: "10" means 16, not 10. A value above "FF"
                     // overflows the byte and fails the whole load.
                     mySystemConfig.UIDLength[i] = Convert.ToByte(myNode.InnerText, 16);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/UserArea");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/UserArea");
                     mySystemConfig.UserArea[i] = myNode.InnerText;
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/Series");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/Series");
                     mySystemConfig.Series[i] = myNode.InnerText;
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/Type");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/Type");
                     mySystemConfig.Type[i] = myNode.InnerText;
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/RAMLength");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/RAMLength");
                     mySystemConfig.RAMLength[i] = Convert.ToUInt32(myNode.InnerText, 16);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/MinXTAL");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/MinXTAL");
                     mySystemConfig.MinXTAL[i] = Convert.ToUInt32(myNode.InnerText, 10);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/MaxXTAL");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/MaxXTAL");
                     mySystemConfig.MaxXTAL[i] = Convert.ToUInt32(myNode.InnerText, 10);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/PacketLength");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/PacketLength");
                     // PacketLength is parsed as hexadecimal, so a value of "100" gives 256 bytes,
                     // not 100.
                     mySystemConfig.PacketLength[i] = Convert.ToUInt16(myNode.InnerText, 16);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/RamCodeVersion");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/RamCodeVersion");
                     mySystemConfig.RamCodeVersion[i] = Convert.ToUInt32(myNode.InnerText, 10);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/WriteLockEn");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/WriteLockEn");
                     // Convert.ToBoolean accepts only "True" or "False" (case-insensitive,
                     // surrounding whitespace allowed). "1", "0" or an empty value throws and fails
                     // the whole load.
                     mySystemConfig.WriteLockEn[i] = Convert.ToBoolean(myNode.InnerText);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/ChipEraseEn");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/ChipEraseEn");
                     mySystemConfig.ChipEraseEn[i] = Convert.ToBoolean(myNode.InnerText);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/PageEraseEn");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/PageEraseEn");
                     mySystemConfig.PageEraseEn[i] = Convert.ToBoolean(myNode.InnerText);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/ChipLockEn");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/ChipLockEn");
                     mySystemConfig.ChipLockEn[i] = Convert.ToBoolean(myNode.InnerText);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/PowerEn");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/PowerEn");
                     mySystemConfig.PowerEn[i] = Convert.ToBoolean(myNode.InnerText);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/PowerMod");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/PowerMod");
                     mySystemConfig.PowerMod[i] = Convert.ToUInt32(myNode.InnerText, 10);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/ResetEn");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/ResetEn");
                     mySystemConfig.ResetEn[i] = Convert.ToBoolean(myNode.InnerText);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/SerialNumberEn");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/SerialNumberEn");
                     mySystemConfig.SerialNumberEn[i] = Convert.ToBoolean(myNode.InnerText);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/WriteLockPageNum");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/WriteLockPageNum");
                     // WriteLockPageNum, WriteLockAdr, DisOrderPageNum and DisOrderWriteAdr are
                     // optional. A missing node leaves the array entry at 0. A node that is present
                     // but empty or malformed still throws and fails the whole load.
@@ -486,14 +486,14 @@ namespace NS_Config
                     // The XML element is spelled WriteLockAdr while the field is WriteLockAddr.
                     // Renaming the element in the file silently leaves the address at 0, because
                     // absence is tolerated here.
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/WriteLockAdr");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/WriteLockAdr");
                     if (myNode != null) mySystemConfig.WriteLockAddr[i] = Convert.ToUInt32(myNode.InnerText, 16);
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/DisOrderPageNum");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/DisOrderPageNum");
                     if (myNode != null)
                     {
                         mySystemConfig.DisOrderPageNum[i] = Convert.ToUInt16(myNode.InnerText);
                     }
-                    myNode = (XmlNode)myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/DisOrderWriteAdr");
+                    myNode = myXmlDocument.DocumentElement.SelectSingleNode("/System/MCU/MCU" + i.ToString() + "/DisOrderWriteAdr");
                     if (myNode != null)
                     {
                         mySystemConfig.DisOrderWriteAddr[i] = Convert.ToUInt32(myNode.InnerText, 16);
