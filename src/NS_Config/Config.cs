@@ -25,13 +25,13 @@ namespace NS_Config
                 // Every BaudRate element needs MCUName and BaudRateValues children, or .Value
                 // throws NullReferenceException. The second argument is the joined text of all
                 // value elements.
-                var baud_rate_lists = new PGM.BaudRate(baudRateItemFromFile.Element("MCUName").Value, baudRateItemFromFile.Element("BaudRateValues").Value);
+                var baudRate = new PGM.BaudRate(baudRateItemFromFile.Element("MCUName").Value, baudRateItemFromFile.Element("BaudRateValues").Value);
                 // Each child of BaudRateValues becomes one entry, in file order.
                 foreach (XElement baudRateValue in baudRateItemFromFile.Element("BaudRateValues").Elements())
                 {
-                    baud_rate_lists.BaudRateValues.Add(baudRateValue.Value);
+                    baudRate.BaudRateValues.Add(baudRateValue.Value);
                 }
-                baud_rate.Add(baud_rate_lists);
+                baud_rate.Add(baudRate);
             }
 
             return baud_rate;

@@ -265,8 +265,8 @@ namespace TargetFile_SegProcess
         void seg_rm(ref SegsInfo segsInfo, UInt32 index)
         {
             int it = (int)index;
-            var rm_len = segsInfo.Len[(int)index];
-            lbyData.RemoveRange((int)segsInfo.Offset[(int)index], (int)rm_len);
+            var rm_len = segsInfo.Len[it];
+            lbyData.RemoveRange((int)segsInfo.Offset[it], (int)rm_len);
             // Later offsets are shifted before the entry is removed, while it + 1 still names the
             // following segment.
             seg_offset_dec(segsInfo, it + 1, rm_len);
