@@ -174,13 +174,13 @@ namespace ConfigTool
             }
 
             // Number keys -> pretty up
-            else if ((int)KeyCode >= (int)Keys.D0 && (int)KeyCode <= (int)Keys.D9)
+            else if (KeyCode >= Keys.D0 && KeyCode <= Keys.D9)
             {
                 // The enum name minus its prefix, so D5 becomes "5".
                 KeyCodeString = KeyCode.ToString().Substring(1);
             }
             // Numpad num keys -> pretty up
-            else if ((int)KeyCode >= (int)Keys.NumPad0 && (int)KeyCode <= (int)Keys.NumPad9)
+            else if (KeyCode >= Keys.NumPad0 && KeyCode <= Keys.NumPad9)
             {
                 // Left whole for the formatter to split, so NumPad3 becomes "Num Pad 3".
                 KeyCodeString = KeyCode.ToString();

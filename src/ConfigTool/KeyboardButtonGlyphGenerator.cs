@@ -236,15 +236,14 @@ namespace ConfigTool
             
             // Draw to the output sprite bitmap.
             System.Drawing.Imaging.ImageAttributes imgAttribs = new System.Drawing.Imaging.ImageAttributes();
-            System.Drawing.Imaging.ColorMatrix cm = new System.Drawing.Imaging.ColorMatrix();
             Graphics outgraph = Graphics.FromImage(baseOut);
             try
             {
                 // Each image is drawn 128 wide and 128*aspect tall (aspect is height/width), at
                 // y=(1-aspect)*64, which centres it vertically. For example, a 2:1 image gets y=32
                 // and height 64.
-                RectangleF leftImgRect = new RectangleF(0.0f, ((1.0f-leftAspectRatio)*(float)(baseImgHeight/2)), baseImgWidth/2, (baseImgWidth/2) * leftAspectRatio);
-                RectangleF rightImgRect = new RectangleF((float)baseImgWidth/2.0f, ((1.0f-rightAspectRatio)*(float)(baseImgHeight/2)), baseImgWidth/2, (baseImgWidth/2) * rightAspectRatio);
+                RectangleF leftImgRect = new RectangleF(0.0f, ((1.0f-leftAspectRatio)*(baseImgHeight/2)), baseImgWidth/2, (baseImgWidth/2) * leftAspectRatio);
+                RectangleF rightImgRect = new RectangleF(baseImgWidth/2.0f, ((1.0f-rightAspectRatio)*(baseImgHeight/2)), baseImgWidth/2, (baseImgWidth/2) * rightAspectRatio);
 
                 outgraph.DrawImage(leftImg, leftImgRect);
                 outgraph.DrawImage(rightImg, rightImgRect);
@@ -273,8 +272,8 @@ namespace ConfigTool
 
                     // Only alpha is scaled. For example, A=200 with a weight of 0.2 gives 40, and
                     // RGB stays the same. A weight of 1 leaves the pixel unchanged.
-                    baseOut.SetPixel(j, i, Color.FromArgb((byte)((float)baseCol.A * leftAlpha), baseCol));
-                    baseOut.SetPixel(j + (baseImgWidth / 2), i, Color.FromArgb((byte)((float)nextCol.A * rightAlpha), nextCol));
+                    baseOut.SetPixel(j, i, Color.FromArgb((byte)(baseCol.A * leftAlpha), baseCol));
+                    baseOut.SetPixel(j + (baseImgWidth / 2), i, Color.FromArgb((byte)(nextCol.A * rightAlpha), nextCol));
                 }
             }
             baseOut.Save(outputPath + "/sprite_" + outIndex.ToString("00") + ".png", ImageFormat.Png);

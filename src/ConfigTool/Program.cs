@@ -126,8 +126,7 @@ namespace ConfigTool
 
         public bool Initialise()
         {
-            bool bSuccess = SteamInit();
-            return bSuccess;
+            return SteamInit();
         }
 
         public LANGUAGE GetActiveLanguage()
@@ -168,5 +167,5 @@ namespace ConfigTool
             SteamShutdown();
             return true;
         }
-    } // class SteamApiWrapper
+    } // class SteamAPIWrapper
 }
