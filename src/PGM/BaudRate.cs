@@ -6,14 +6,14 @@ namespace PGM
 {
     public class BaudRate : INotifyPropertyChanged
     {
-        private string _mMCUName;
+        private string _mcuName;
 
         public string MCUName
         {
-            get { return _mMCUName; }
+            get { return _mcuName; }
             set 
             { 
-                _mMCUName = value;
+                _mcuName = value;
                 onPropertyChanged(new PropertyChangedEventArgs("MCUName"));
             }
         }

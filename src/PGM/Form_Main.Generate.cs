@@ -37,7 +37,7 @@ namespace PGM {
             try {
                 index = this.GetPartNameNumber(TextBox_PartNo.Text);
             } catch { }
-            if (index == DBT_USERDEFINED) {
+            if (index == ushort.MaxValue) {
                 TextBox_PartNo.Text = "";
                 TextBox_PartNo.Focus();
                 Alert(dis.ParameterErr + "MCU model error!");

@@ -826,7 +826,7 @@ namespace PGM
         private void ShowSelectedInfo()
         {
             UInt16 MCUNumber = GetPartNameNumber(TextBox_PartNo.Text);
-            if (MCUNumber != DBT_USERDEFINED)
+            if (MCUNumber != ushort.MaxValue)
             {
                 bool IsFind = false;
                 // The name lookup ignores case and only confirms the part exists. The tables below
@@ -916,10 +916,10 @@ namespace PGM
         private void textBox_Customized_TextChanged(object sender, EventArgs e)
         {
             Information(dis.Warn_Customized);
-            val = textBox_Customized.Text.Split(';').Where(s => !string.IsNullOrEmpty(s)).ToArray();
+            customizedValues = textBox_Customized.Text.Split(';').Where(s => !string.IsNullOrEmpty(s)).ToArray();
             if (textBox_Customized.Text == null)
                 return;
-            foreach (var item in val)
+            foreach (var item in customizedValues)
             {
                 // An item made only of digits is always read as decimal, so "12" means 12, not
                 // 0x12. A negative value overflows UInt32 and is rejected.
@@ -1035,7 +1035,7 @@ namespace PGM
                 return;
             }
             UInt16 MCUNumber = GetPartNameNumber(TextBox_PartNo.Text);
-            if (MCUNumber != DBT_USERDEFINED)
+            if (MCUNumber != ushort.MaxValue)
             {
                 if (OTP_Is_CurMcuSupport()) /* two more options: OTP PCROP  */
                 {

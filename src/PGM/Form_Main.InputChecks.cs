@@ -32,7 +32,7 @@ namespace PGM
                 TextBox_TargetHexFile.Text = OpenFileDialog.FileName;
                 string filename = Path.GetFileName(TextBox_TargetHexFile.Text);
                 // A name that is too long only raises an alert, and the file is still loaded.
-                if (filename.Length >= 127)
+                if (filename.Length >= FileLengthLimit)
                 {
                     Alert(dis.Error_FileNameLength);
                 }
@@ -90,7 +90,7 @@ namespace PGM
 
                 TextBox_TargetHexFile2.Text = OpenFileDialog.FileName;
                 string filename = Path.GetFileName(TextBox_TargetHexFile2.Text);
-                if (filename.Length >= 127)
+                if (filename.Length >= FileLengthLimit)
                 {
                     Alert(dis.Error_FileNameLength);
                 }
@@ -162,7 +162,7 @@ namespace PGM
 
         private bool is_exceed_flash_area(ushort index)
         {
-            int line_num = this.segsInfo.flashAddr.Count();
+            int seg_count = this.segsInfo.flashAddr.Count();
 
             // These parts skip the bound check and are never reported as exceeding flash.
             if (this.Is_F002() || this.Is_F027() || this.Is_L034() || this.Is_L045() || this.Is_L048() || this.Is_L050() || Is_C044() || this.Is_M056())
@@ -178,11 +178,11 @@ namespace PGM
                 return false;
             }
 
-            for (int i = 0; i < line_num; i++)
+            for (int i = 0; i < seg_count; i++)
             {
                 // The flash end is base plus page size times page count, e.g. 0x08000000 + 512 *
                 // 128 = 0x08010000. Any segment ending past it fails.
-                if ((uint)(this.segsInfo.flashAddr[i] + this.segsInfo.Len[i]) > (uint)(this.s.FlashAddress[index] + this.s.PageSize[index] * this.s.PageCount[index]))
+                if (this.segsInfo.flashAddr[i] + this.segsInfo.Len[i] > this.s.FlashAddress[index] + this.s.PageSize[index] * this.s.PageCount[index])
                 {
                     return true;
                 }
@@ -267,7 +267,7 @@ namespace PGM
             // The array is allocated before validation, so the caller gets three elements even
             // when this returns false.
             sn_params = new uint[3];
-            if (val.Count() != 3)
+            if (customizedValues.Count() != 3)
             {
                 Alert(dis.Error_Customized);
                 return false;
@@ -281,19 +281,19 @@ namespace PGM
 
             // Pure decimal strings take precedence, so "10" is ten, not 0x10. Strings with hex
             // letters fall through to base 16.
-            for (int i = 1; i <= val.Count(); i++)
+            for (int i = 1; i <= customizedValues.Count(); i++)
             {
-                if (Regex.IsMatch(val[i - 1], @"^-?\d+$"))
+                if (Regex.IsMatch(customizedValues[i - 1], @"^-?\d+$"))
                 {
-                    sn_params[i - 1] = Convert.ToUInt32(this.val[i - 1]);  //string 转 uint
+                    sn_params[i - 1] = Convert.ToUInt32(this.customizedValues[i - 1]);  //string 转 uint
                 }
-                else if (Regex.IsMatch(val[i - 1], @"[A-Fa-f0-9]+$"))
+                else if (Regex.IsMatch(customizedValues[i - 1], @"[A-Fa-f0-9]+$"))
                 {
-                    sn_params[i - 1] = Convert.ToUInt32(this.val[i - 1], 16);
+                    sn_params[i - 1] = Convert.ToUInt32(this.customizedValues[i - 1], 16);
                 }
                 else
                 {
-                    sn_params[i - 1] = Convert.ToUInt32(val[i - 1]);
+                    sn_params[i - 1] = Convert.ToUInt32(customizedValues[i - 1]);
                 }
             }
 
@@ -315,7 +315,7 @@ namespace PGM
             // the image.
             if (this.scrollnumber_is_addr_overlap(sn_params[0]))
             {
-                DialogResult result = MessageBox.Show("The roll code address overlaps with the code address. Please confirm that the roll code address has been reserved！", this.dis.WarningInformationText, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show("The roll code address overlaps with the code address. Please confirm that the roll code address has been reserved！", this.dis.WarningInformationText, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
             //检查代码打断区与滚动区是否重叠

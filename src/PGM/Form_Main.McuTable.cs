@@ -495,7 +495,7 @@ namespace PGM
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 12)]
             public char[] strMCUEncryptLv1Keys;     //写加密级别1密钥（不足12位补0）
 
-            public UInt32 strEncryptDisorderArea;
+            public UInt32 EncryptDisorderArea;
         };
 
 
@@ -535,7 +535,7 @@ namespace PGM
 
             if (cb_WriteLock.Checked)
             {
-                stru.strEncryptDisorderArea = DisOrderConfig;
+                stru.EncryptDisorderArea = DisOrderConfig;
             }
 
             if (CheckBox_Counts.Checked)
@@ -549,7 +549,7 @@ namespace PGM
             // fDeleteOld is false because freshly allocated memory holds no earlier structure to
             // release.
             Marshal.StructureToPtr(stru, buffer, false);
-            byte[] bytes = new byte[Marshal.SizeOf(typeof(Security_v2_InFW))];
+            byte[] bytes = new byte[len];
             Marshal.Copy(buffer, bytes, 0, len);
             Marshal.FreeHGlobal(buffer);
 
@@ -573,8 +573,7 @@ namespace PGM
             MCU_Security_Params mcu_security_params = mcu_security_dictionary[this.TextBox_PartNo.Text];
 
             //Read
-            bool flag = file_processer.CompareData(mcu_security_params.ReadProtectLv1, ref TargetHexData, segsInfo);
-            this.checkBox_mcu_encrypt1.Checked = flag;
+            this.checkBox_mcu_encrypt1.Checked = file_processer.CompareData(mcu_security_params.ReadProtectLv1, ref TargetHexData, segsInfo);
 
             if (checkBox_mcu_encrypt1.Checked)
             {
@@ -589,8 +588,7 @@ namespace PGM
             }
 
 
-            flag = file_processer.CompareData(mcu_security_params.ReadProtectLv2, ref TargetHexData, segsInfo);
-            this.checkBox_mcu_encrypt2.Checked = flag;
+            this.checkBox_mcu_encrypt2.Checked = file_processer.CompareData(mcu_security_params.ReadProtectLv2, ref TargetHexData, segsInfo);
 
             // Cleared first so a scramble setting from an earlier image does not survive when this
             // image has none.
@@ -656,7 +654,7 @@ namespace PGM
 
             IntPtr buffer = Marshal.AllocHGlobal(len);
             Marshal.StructureToPtr(stru, buffer, false);
-            byte[] bytes = new byte[Marshal.SizeOf(typeof(Security_v2_InConfig))];
+            byte[] bytes = new byte[len];
             Marshal.Copy(buffer, bytes, 0, len);
             Marshal.FreeHGlobal(buffer);
 

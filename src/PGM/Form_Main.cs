@@ -151,12 +151,9 @@ namespace PGM {
         private static extern bool DeviceIoControl(IntPtr hDevice, uint dwIoControlCode, byte[] lpInBuffer, uint nInBufferSize, IntPtr lpOutBuffer, uint nOutBufferSize, out uint lpBytesReturned, IntPtr lpOverlapped);
 
         private char[] cha = new char[0];
-        private string[] val = new string[0];
+        private string[] customizedValues = new string[0];
         private byte[] M010KeysValue;
-        /// <summary>
-        /// 4294967294 is uint.MaxValue - 1 (0xFFFFFFFE).
-        /// </summary>
-        private uint countTimes = 4294967294;
+        private uint countTimes = uint.MaxValue - 1;
         public bool condition = false;
         public bool PGMFlag = false;
         public bool ProcessResult = false;
@@ -185,9 +182,9 @@ namespace PGM {
 
         private NS_Config.SystemConfig s = new NS_Config.SystemConfig();
         private NS_Config.DisplayText dis = new NS_Config.DisplayText();
-        private NS_Config.XMLProcess x = new NS_Config.XMLProcess();
+        private NS_Config.XMLProcess xmlProcess = new NS_Config.XMLProcess();
         private NameSpace_BinProcess.BinProcess BinProcess_obj = new NameSpace_BinProcess.BinProcess();
-        private NS_Config.BaudRateConfig b = new NS_Config.BaudRateConfig();
+        private NS_Config.BaudRateConfig baudRateConfig = new NS_Config.BaudRateConfig();
         private Form_WriteLock writelockform = null;
         private Form_OTPLock otpform = null;
         private Form_OTPLock2 otpform2 = null;
@@ -229,7 +226,7 @@ namespace PGM {
         /// the window if it does not exist yet.
         /// </summary>
         public static void SetHintText(System.Windows.Forms.Control control, string text) {
-            SendMessage(control.Handle, 0x1501, (int)0, text);
+            SendMessage(control.Handle, 0x1501, 0, text);
         }
 
         /// <summary>
@@ -325,7 +322,7 @@ namespace PGM {
             if (TextBox_PartNo.Text != "") {
                 TextBox_XTAL.Text = (bM001 || bM002) ? ("") : ("0");    //12M32M144M体系无外置时钟源，XTAL文本框清空。
             }
-            TextBox_XTAL.Enabled = (bM001 || bM002) ? true : false;         //XTAL 可输入 ，防止有些共阴版本无法进入PGM模式
+            TextBox_XTAL.Enabled = bM001 || bM002;         //XTAL 可输入 ，防止有些共阴版本无法进入PGM模式
 
             // Only M056 relabels the bin file entry with the data-file text.
             if (bM056) {
@@ -338,8 +335,8 @@ namespace PGM {
         /// label, the baud list or the part table reads them.
         /// </summary>
         private void Form1_Load(System.Object sender, System.EventArgs e) {
-            x.GetSystemConfig(ref s);
-            x.GetText(ref dis);
+            xmlProcess.GetSystemConfig(ref s);
+            xmlProcess.GetText(ref dis);
             System.Windows.Forms.AutoCompleteStringCollection acsc = new System.Windows.Forms.AutoCompleteStringCollection();
             acsc.AddRange(s.MCUName);
             // These two names stay in the configuration but are left out of the part-name
@@ -430,23 +427,23 @@ namespace PGM {
         /// </summary>
         private void TextBox_PartNo_Enter(System.Object sender, System.EventArgs e) {
             if (TextBox_PartNo.Text != "") {
-                ushort PartNumber = (GetPartNameNumber(TextBox_PartNo.Text));
+                ushort PartNumber = GetPartNameNumber(TextBox_PartNo.Text);
                 if (PartNumber != ushort.MaxValue) {
                     showSupportedFunction(PartNumber);
                     Label_Table_PartNoValue.Text = TextBox_PartNo.Text;
-                    Label_Table_SeriesValue.Text = s.Series[(int)PartNumber];
+                    Label_Table_SeriesValue.Text = s.Series[PartNumber];
                     // The end address is start + length - 1, and the size is in whole KB,
                     // truncated. Example: RAMAdd 0x1FFF8000 with RAMLength 0x30000 shows
                     // 0x1FFF8000-0x20027FFF(192KB).
-                    Label_Table_SRAMValue.Text = "0x" + Convert.ToString(s.RAMAdd[(int)PartNumber], 16).ToUpper().PadLeft(8, '0') + "-0x" + Convert.ToString(s.RAMAdd[(int)PartNumber] + s.RAMLength[(int)PartNumber] - 1, 16).ToUpper().PadLeft(8, '0') + "(" + Convert.ToString(s.RAMLength[(int)PartNumber] / 1024, 10) + "KB)";
+                    Label_Table_SRAMValue.Text = "0x" + Convert.ToString(s.RAMAdd[PartNumber], 16).ToUpper().PadLeft(8, '0') + "-0x" + Convert.ToString(s.RAMAdd[PartNumber] + s.RAMLength[PartNumber] - 1, 16).ToUpper().PadLeft(8, '0') + "(" + Convert.ToString(s.RAMLength[PartNumber] / 1024, 10) + "KB)";
                     // Flash length is PageCount * PageSize. Example: 64 pages of 8192 bytes from
                     // 0x00000000 shows 0x00000000-0x0007FFFF(512KB).
-                    Label_Table_FlashValue.Text = "0x" + Convert.ToString(s.FlashAddress[(int)PartNumber], 16).ToUpper().PadLeft(8, '0') + "-0x" + Convert.ToString(s.FlashAddress[(int)PartNumber] + s.PageCount[(int)PartNumber] * s.PageSize[(int)PartNumber] - 1, 16).ToUpper().PadLeft(8, '0') + "(" + Convert.ToString(s.PageCount[(int)PartNumber] * s.PageSize[(int)PartNumber] / 1024, 10) + "KB)";
+                    Label_Table_FlashValue.Text = "0x" + Convert.ToString(s.FlashAddress[PartNumber], 16).ToUpper().PadLeft(8, '0') + "-0x" + Convert.ToString(s.FlashAddress[PartNumber] + s.PageCount[PartNumber] * s.PageSize[PartNumber] - 1, 16).ToUpper().PadLeft(8, '0') + "(" + Convert.ToString(s.PageCount[PartNumber] * s.PageSize[PartNumber] / 1024, 10) + "KB)";
                     // Selects the part's last listed rate by default. Any exception is swallowed.
                     // One raised after Clear, such as from an empty result, leaves the rate list
                     // empty.
                     try {
-                        myBaudRateList = new ObservableCollection<BaudRate>(b.GetBaudRateByName(TextBox_PartNo.Text));
+                        myBaudRateList = new ObservableCollection<BaudRate>(baudRateConfig.GetBaudRateByName(TextBox_PartNo.Text));
                         ComboBox_Baudrate.Items.Clear();
                         for (int i = 0; i < myBaudRateList[0].BaudRateValues.Count; i++) {
                             ComboBox_Baudrate.Items.Add(myBaudRateList[0].BaudRateValues[i]);
@@ -498,15 +495,15 @@ namespace PGM {
         /// not-found value. The write lock checkbox and its button share the WriteLockEn flag.
         /// </summary>
         private void showSupportedFunction(ushort mcuIndex) {
-            cb_WriteLock.Enabled = s.WriteLockEn[(int)mcuIndex];//写保护基本功能
-            checkBox_ChipErase.Enabled = s.ChipEraseEn[(int)mcuIndex];
-            checkBox_PageErase.Enabled = s.PageEraseEn[(int)mcuIndex];
-            CheckBox_MCUEncryption.Enabled = s.ChipLockEn[(int)mcuIndex];
-            CheckBox_PowerSupply.Enabled = s.PowerEn[(int)mcuIndex];
-            CheckBox_Reset.Enabled = s.ResetEn[(int)mcuIndex];
-            checkBox_Customized.Enabled = s.SerialNumberEn[(int)mcuIndex];
-            btn_WriteLock.Enabled = s.WriteLockEn[(int)mcuIndex];
-            Mcu_Power_Mode = s.PowerMod[(int)mcuIndex];
+            cb_WriteLock.Enabled = s.WriteLockEn[mcuIndex];//写保护基本功能
+            checkBox_ChipErase.Enabled = s.ChipEraseEn[mcuIndex];
+            checkBox_PageErase.Enabled = s.PageEraseEn[mcuIndex];
+            CheckBox_MCUEncryption.Enabled = s.ChipLockEn[mcuIndex];
+            CheckBox_PowerSupply.Enabled = s.PowerEn[mcuIndex];
+            CheckBox_Reset.Enabled = s.ResetEn[mcuIndex];
+            checkBox_Customized.Enabled = s.SerialNumberEn[mcuIndex];
+            btn_WriteLock.Enabled = s.WriteLockEn[mcuIndex];
+            Mcu_Power_Mode = s.PowerMod[mcuIndex];
             CheckBox_PowerSupply.Checked = false;                           //变换MCU型号后，需要去掉电源需求
             Option_Power_LV = 0;
         }
@@ -547,8 +544,8 @@ namespace PGM {
             }
             // 0 is accepted whatever the limits are. Example: with limits 4 and 25, 3 and 26 are
             // rejected while 0, 4 and 25 pass.
-            if ((XTALvalue < (s.MinXTAL[(int)PartNumber]) || XTALvalue > (s.MaxXTAL[(int)PartNumber])) && XTALvalue != 0) {
-                Alert(dis.ParameterErr + dis.XtalOutofRange + "（" + (s.MinXTAL[(int)PartNumber]).ToString() + " - " + (s.MaxXTAL[PartNumber]).ToString() + ") MHz");
+            if ((XTALvalue < (s.MinXTAL[PartNumber]) || XTALvalue > (s.MaxXTAL[PartNumber])) && XTALvalue != 0) {
+                Alert(dis.ParameterErr + dis.XtalOutofRange + "（" + (s.MinXTAL[PartNumber]).ToString() + " - " + (s.MaxXTAL[PartNumber]).ToString() + ") MHz");
                 TextBox_XTAL.Focus();                    //将光标移到TextBox_XTAL上
             } else {
                 Information("");
